@@ -1,0 +1,60 @@
+// The start: does the engine's part (frames, prefabs, clicks) and opens a screen through its real entry
+// point, printing what it shows.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public static partial class Program
+{
+    static readonly Dictionary<string, Action> screens = new Dictionary<string, Action>();
+
+    public static int Main(string[] args)
+    {
+        screens["fade"] = Fade;
+        screens["notices"] = Notices;
+        AddScreens();
+        if (args.Length == 0 || !screens.ContainsKey(args[0]))
+        {
+            Console.WriteLine("usage: dotnet run --project example -- <screen>");
+            Console.WriteLine("screens: " + string.Join(", ", screens.Keys));
+            return args.Length == 0 ? 0 : 1;
+        }
+        EngineHost.Reset();
+        screens[args[0]]();
+        return 0;
+    }
+
+    static partial void AddScreens();
+
+    /// <summary>Prints the text of every active label under the object.</summary>
+    public static void PrintLabels(GameObject root)
+    {
+        foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
+            if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.processedText);
+    }
+
+    static void Fade()
+    {
+        var go = new GameObject("glow");
+        UISprite sprite = go.AddComponent<UISprite>();
+        go.AddComponent<AlphAnimCtrl>();
+        for (int second = 1; second <= 5; second++)
+        {
+            EngineHost.Run(1f);
+            Console.WriteLine("second " + second + ": alpha " + sprite.alpha.ToString("0.00"));
+        }
+    }
+
+    static void Notices()
+    {
+        AnnounceSystem notices = AnnounceSystem.GetInstance();
+        notices.RefreshCircleMsgs("[\"Server maintenance at 02:00\",\"Double rewards this weekend\"]");
+        notices.AddMsgToShowOneTime("Welcome back, general!");
+        for (int frame = 1; frame <= 3; frame++)
+        {
+            EngineHost.Frame();
+            Console.WriteLine("frame " + frame + ": " + notices.GetNextMsg());
+        }
+    }
+}
