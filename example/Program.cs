@@ -13,7 +13,7 @@ public static partial class Program
     {
         screens["fade"] = Fade;
         screens["notices"] = Notices;
-        AddScreens();
+        screens["alerts"] = Alerts;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");
@@ -25,13 +25,13 @@ public static partial class Program
         return 0;
     }
 
-    static partial void AddScreens();
-
-    /// <summary>Prints the text of every active label under the object.</summary>
-    public static void PrintLabels(GameObject root)
+    /// <summary>Prints the text of every active label on the screen, under a heading.</summary>
+    public static void Show(string heading)
     {
-        foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
-            if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.processedText);
+        Console.WriteLine(heading);
+        foreach (GameObject root in EngineHost.Roots())
+            foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
+                if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.processedText);
     }
 
     static void Fade()

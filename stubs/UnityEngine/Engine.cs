@@ -22,8 +22,10 @@ namespace UnityEngine
         internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
         internal static GameObject[] Roots() { return roots.ToArray(); }
 
+        /// <summary>Unloads the scene: every object is destroyed.</summary>
         internal static void Reset()
         {
+            foreach (GameObject root in Roots()) DestroyNow(root);
             roots.Clear();
             destroys.Clear();
             coroutines.Clear();

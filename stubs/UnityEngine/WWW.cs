@@ -60,7 +60,7 @@ namespace UnityEngine
         }
 
         public bool isDone { get { return task.IsCompleted; } }
-        public float progress { get { return isDone ? 1f : 0.5f; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
         public string error { get { return isDone ? errorText : null; } }
         public byte[] bytes { get { return isDone ? task.Result : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
