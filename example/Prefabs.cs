@@ -35,4 +35,42 @@ public static class Prefabs
         EngineHost.Prefab<activeAlert>("ScenePrefabs/Common/activateAlert");
         EngineHost.Prefab<AlertDownload>("ScenePrefabs/Common/AlertDownload");
     }
+
+    /// <summary>Drops a child the generic helper made for a field that the code fills itself.</summary>
+    public static T None<T>(T field) where T : Component
+    {
+        Object.DestroyImmediate(field.gameObject);
+        return null;
+    }
+
+    /// <summary>A child button that sends functionName to the target when clicked.</summary>
+    public static GameObject Button(GameObject target, string name, string functionName)
+    {
+        var button = new GameObject(name);
+        button.transform.parent = target.transform;
+        UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+        message.target = target;
+        message.functionName = functionName;
+        return button;
+    }
+
+    public static void Server()
+    {
+        EngineHost.Prefab<AnnouncementCtrl>("ScenePrefabs/Common/Announcement", 1, c =>
+        {
+            c.frameCtrl = None(c.frameCtrl);
+            Under(c.btnlabel.gameObject, Button(c.gameObject, "BtnConfirm", "OnClickConfirm"));
+        });
+        EngineHost.Prefab<AnnouncementNewCtrl>("ScenePrefabs/Common/AnnouncementNew", 1, c =>
+        {
+            c.frameCtrl = None(c.frameCtrl);
+            Button(c.gameObject, "BtnClose", "OnClickClose");
+        });
+        EngineHost.Prefab<AnnounceTitleItemCtrl>("ScenePrefabs/Common/AnnounceTitleItem", 1, c =>
+        {
+            UICheckbox check = c.gameObject.AddComponent<UICheckbox>();
+            check.eventReceiver = c.gameObject;
+            check.functionName = "OnClickItem";
+        });
+    }
 }

@@ -14,6 +14,7 @@ public static partial class Program
         screens["fade"] = Fade;
         screens["notices"] = Notices;
         screens["alerts"] = Alerts;
+        screens["server"] = ServerScreen;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");
@@ -31,7 +32,7 @@ public static partial class Program
         Console.WriteLine(heading);
         foreach (GameObject root in EngineHost.Roots())
             foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
-                if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.processedText);
+                if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.text);
     }
 
     static void Fade()

@@ -3,7 +3,7 @@
 /// </summary>
 public static class Strings
 {
-	public static string _(this string text)
+	public static string _(this string text, bool isStatic = false)
 	{
 		return text;
 	}
@@ -13,5 +13,8 @@ public static class Strings
 	public const string ActiveReceive = "Receive";
 	public const string ActiveActivation = "Activate";
 	public const string InputOnlyNumberOrChar = "Only letters and digits can be entered";
+	public const string Certain = "Confirm";
+	public const string ANounceTitle = "Notices";
+	public const string GetSvrListError = "Could not get the server list";
 	public const string staticDownloadPleaseWait = "Downloading, please wait...";
 }

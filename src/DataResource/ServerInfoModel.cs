@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Plugin.JSONC14;
 
 using DataResource;
 

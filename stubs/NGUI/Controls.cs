@@ -30,3 +30,100 @@ public class UISlider : MonoBehaviour
 {
     public float sliderValue;
 }
+
+/// <summary>
+/// A checkbox. Before it starts, setting it only stores the state; at Start it announces its state. With a
+/// radioButtonRoot, checking it unchecks the others under that root, and it can't be unchecked but by
+/// checking another. Each change sends functionName to eventReceiver with the new state.
+/// </summary>
+public class UICheckbox : MonoBehaviour
+{
+    public Transform radioButtonRoot;
+    public GameObject eventReceiver;
+    public string functionName = "OnActivate";
+    public bool startsChecked;
+    bool mChecked;
+    bool mStarted;
+
+    public bool isChecked
+    {
+        get { return mChecked; }
+        set { if (radioButtonRoot == null || value || !mStarted) Set(value); }
+    }
+
+    void Start()
+    {
+        mChecked = !startsChecked;
+        mStarted = true;
+        Set(startsChecked);
+    }
+
+    void OnClick() { if (enabled) isChecked = !isChecked; }
+
+    void Set(bool state)
+    {
+        if (!mStarted)
+        {
+            mChecked = startsChecked = state;
+            return;
+        }
+        if (mChecked == state) return;
+        if (state && radioButtonRoot != null)
+            foreach (UICheckbox cb in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
+                if (cb != this && cb.radioButtonRoot == radioButtonRoot && cb.mChecked) cb.Set(false);
+        mChecked = state;
+        if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+            eventReceiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
+    }
+}
+
+/// <summary>Lays out its active children in name order, maxPerLine to a row (0: one row).</summary>
+public class UIGrid : MonoBehaviour
+{
+    public enum Arrangement { Horizontal, Vertical }
+
+    public Arrangement arrangement = Arrangement.Horizontal;
+    public int maxPerLine;
+    public float cellWidth = 200f;
+    public float cellHeight = 200f;
+    public bool sorted = true;
+    public bool repositionNow;
+
+    void Start() { Reposition(); }
+
+    void Update()
+    {
+        if (!repositionNow) return;
+        repositionNow = false;
+        Reposition();
+    }
+
+    public void Reposition()
+    {
+        var list = new System.Collections.Generic.List<Transform>();
+        for (int i = 0; i < transform.childCount; i++)
+            if (transform.GetChild(i).gameObject.activeSelf) list.Add(transform.GetChild(i));
+        if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+        int x = 0, y = 0;
+        foreach (Transform t in list)
+        {
+            t.localPosition = arrangement == Arrangement.Horizontal
+                ? new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z)
+                : new Vector3(cellWidth * y, -cellHeight * x, t.localPosition.z);
+            if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
+        }
+    }
+}
+
+/// <summary>A button that sends functionName to target when clicked.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick()
+    {
+        if (target != null && !string.IsNullOrEmpty(functionName))
+            target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+    }
+}
