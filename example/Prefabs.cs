@@ -73,4 +73,19 @@ public static class Prefabs
             check.functionName = "OnClickItem";
         });
     }
+
+    public static void Textures()
+    {
+        EngineHost.Prefab<TextureLoader>("ScenePrefabs/Common/纹理加载器");
+        EngineHost.Prefab<EndLessRankDialogView>("ScenePrefabs/Dialogs/EndLessRankDialog");
+        EngineHost.Prefab<ExploreLevelDialogView>("ScenePrefabs/Dialogs/ExploreLevelDialog");
+        EngineHost.Prefab<MoraleBonusDialogView>("ScenePrefabs/Dialogs/MoraleBonusDialog");
+        EngineHost.Prefab<ThreeStarDialogView>("ScenePrefabs/Dialogs/ThreeStarDialog", 1, v => v.titleTexGo.AddComponent<UITexture>());
+    }
+
+    /// <summary>Creates a copy of the prefab at the path, as a scene that holds it would.</summary>
+    public static T Open<T>(string path) where T : Component
+    {
+        return ((GameObject)Object.Instantiate(Resources.Load(path))).GetComponent<T>();
+    }
 }

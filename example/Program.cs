@@ -15,6 +15,7 @@ public static partial class Program
         screens["notices"] = Notices;
         screens["alerts"] = Alerts;
         screens["server"] = ServerScreen;
+        screens["textures"] = TexturesScreen;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");

@@ -5,6 +5,23 @@ using UnityEngine;
 /// </summary>
 public class Common
 {
+	public delegate void SafeFunc();
+
+	/// <summary>
+	/// Runs the function; an exception in it is logged instead of thrown.
+	/// </summary>
+	public static void SafeCall(SafeFunc func)
+	{
+		try
+		{
+			func();
+		}
+		catch (System.Exception e)
+		{
+			Debug.LogError(e.ToString());
+		}
+	}
+
 	/// <summary>
 	/// Puts the object and everything under it on the named layer.
 	/// </summary>

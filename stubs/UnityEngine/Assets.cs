@@ -41,6 +41,21 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>Every asset in the folder and the folders below it.</summary>
+        public static Object[] LoadAll(string path, Type type)
+        {
+            var list = new List<Object>();
+            string dir = Path.Combine(Folder, path);
+            if (!Directory.Exists(dir)) return list.ToArray();
+            foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
+            {
+                string rel = Path.GetRelativePath(Folder, file).Replace('\\', '/');
+                Object asset = Load(rel.Substring(0, rel.Length - Path.GetExtension(rel).Length), type);
+                if (asset != null) list.Add(asset);
+            }
+            return list.ToArray();
+        }
+
         internal static Object FromFile(string file)
         {
             switch (Path.GetExtension(file).ToLowerInvariant())

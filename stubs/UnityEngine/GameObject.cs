@@ -62,7 +62,6 @@ namespace UnityEngine
         internal void Attach(Component c)
         {
             c.gameObjectField = this;
-            c.name = name;
             components.Add(c);
         }
 
@@ -161,6 +160,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return gameObjectField; } }
         public Transform transform { get { return gameObjectField == null ? null : gameObjectField.transform; } }
+        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public Collider collider { get { return gameObject.collider; } }
         public Renderer renderer { get { return gameObject.renderer; } }

@@ -10,8 +10,10 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string nameField;
         internal bool destroyed;
+
+        public virtual string name { get { return nameField; } set { nameField = value; } }
         internal bool destroyPending;
 
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
