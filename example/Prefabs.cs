@@ -54,6 +54,14 @@ public static class Prefabs
         return button;
     }
 
+    /// <summary>A click on the object sends functionName to it.</summary>
+    public static void Clicks(GameObject go, string functionName)
+    {
+        UIButtonMessage message = go.AddComponent<UIButtonMessage>();
+        message.target = go;
+        message.functionName = functionName;
+    }
+
     public static void Server()
     {
         EngineHost.Prefab<AnnouncementCtrl>("ScenePrefabs/Common/Announcement", 1, c =>
@@ -87,5 +95,44 @@ public static class Prefabs
     public static T Open<T>(string path) where T : Component
     {
         return ((GameObject)Object.Instantiate(Resources.Load(path))).GetComponent<T>();
+    }
+
+    public static void Awards()
+    {
+        foreach (string path in new[] { "AwardDialogPreview", "AwardDialog", "AwardDialogPreviewDrag" })
+            EngineHost.Prefab<AwardDialogCtrl>("ScenePrefabs/LoginAward/" + path, 1, c =>
+            {
+                c.title.AddComponent<UILabel>();
+                c.awardEffect.AddComponent<EffectController>();
+            });
+        EngineHost.Prefab<AwardElseDialogCtrl>("ScenePrefabs/LoginAward/AwardDialogElse", 1, c => c.title.AddComponent<UILabel>());
+        EngineHost.Prefab<AwardItemUICtrl>("ScenePrefabs/LoginAward/AwardItem", 1, c => c.gameObject.AddComponent<BoxCollider>());
+        EngineHost.Prefab<LoadCard>("ScenePrefabs/Card/Card", 1, c => c.gameObject.AddComponent<BoxCollider>());
+        EngineHost.Prefab<DebrisShopBgCtrl>("ScenePrefabs/Shop/DebrisShopBg");
+        EngineHost.Prefab<FinallyBoxAwardCtrl>("ScenePrefabs/LoginAward/FinallyBoxAward");
+        EngineHost.Prefab<ArenaAwardPreviewItemCtrl>("ScenePrefabs/Arena/ArenaAwardPreviewItem");
+        EngineHost.Prefab<ArenaAwardPreviewCtrl>("ScenePrefabs/Arena/ArenaAwardPreview", 1, c =>
+        {
+            UIGrid grid = c.anchor.AddComponent<UIGrid>();
+            grid.arrangement = UIGrid.Arrangement.Vertical;
+            grid.cellHeight = 120;
+        });
+    }
+
+    public static void Lineups()
+    {
+        EngineHost.Prefab<HelpCtrl>("ScenePrefabs/Common/Help");
+        EngineHost.Prefab<TipBagCtrl>("ScenePrefabs/TipsBag/TipBag", 1, c => Clicks(c.gameObject, "OnClickTipBag"));
+        EngineHost.Prefab<TipsBagFrameCtrl>("ScenePrefabs/TipsBag/TipBagFrame", 1, c =>
+        {
+            c.itemAnchor.AddComponent<UIGrid>();
+            Button(c.gameObject, "BtnHelp", "OnClickHelp");
+        });
+        EngineHost.Prefab<TipBagItemCtrl>("ScenePrefabs/TipsBag/TipBagItem", 1, c =>
+        {
+            Clicks(c.gameObject, "OnClickTipBag");
+            Under(c.numLabel.gameObject, c.num);
+            Under(c.numBg.gameObject, c.num);
+        });
     }
 }

@@ -16,6 +16,8 @@ public static partial class Program
         screens["alerts"] = Alerts;
         screens["server"] = ServerScreen;
         screens["textures"] = TexturesScreen;
+        screens["awards"] = AwardsScreen;
+        screens["lineup"] = LineupScreen;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");

@@ -76,4 +76,20 @@ public class Common
 		}
 		return max;
 	}
+
+	/// <summary>
+	/// The whole numbers of a text separated by commas, semicolons, '#' or '|'; "1,5,2;3" gives 1, 5, 2, 3.
+	/// </summary>
+	public static System.Collections.Generic.List<int> ParsingString(string text)
+	{
+		var list = new System.Collections.Generic.List<int>();
+		foreach (string part in (text ?? "").Split(',', ';', '#', '|'))
+		{
+			if (part.Trim().Length > 0)
+			{
+				list.Add(int.Parse(part.Trim()));
+			}
+		}
+		return list;
+	}
 }

@@ -19,4 +19,38 @@ public class DataService
 		}
 		return EDJson.Json.Deserialize(asset.text);
 	}
+
+	/// <summary>
+	/// The resources.json entry of a resource kind and id; a kind whose table has one entry for
+	/// every id (the currencies) uses entry "0". Null when the table has neither.
+	/// </summary>
+	public static ResourceData GetResourcesData(AwardType type, int id)
+	{
+		var table = GetData("resources.json") as System.Collections.Generic.Dictionary<string, object>;
+		object kinds;
+		if (!table.TryGetValue(((int)type).ToString(), out kinds))
+		{
+			return null;
+		}
+		var entries = kinds as System.Collections.Generic.Dictionary<string, object>;
+		object entry;
+		if (!entries.TryGetValue(id.ToString(), out entry) && !entries.TryGetValue("0", out entry))
+		{
+			return null;
+		}
+		var dic = entry as System.Collections.Generic.Dictionary<string, object>;
+		ResourceData data = new ResourceData();
+		data.name = Field(dic, "name");
+		data.desc = Field(dic, "desc");
+		data.img = Field(dic, "img");
+		data.forward = Field(dic, "forward");
+		data.forwardDesc = Field(dic, "forward_desc");
+		data.param = Field(dic, "param");
+		return data;
+	}
+
+	static string Field(System.Collections.Generic.Dictionary<string, object> dic, string key)
+	{
+		return dic.ContainsKey(key) ? dic[key].ToString() : string.Empty;
+	}
 }

@@ -1,0 +1,5 @@
+public enum CardSex
+{
+	Man,
+	Woman
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// A fragment tile: the award's picture and name with its count.
+/// </summary>
+public class DebrisShopBgCtrl : MonoBehaviour
+{
+	public UISprite icon;
+	public UILabel labelName;
+	public UILabel labelNum;
+
+	public static GameObject Show(AwardData award, Transform anchor, float scale, int addDepth, Vector3 pos, string layer)
+	{
+		GameObject go = Instantiate(Resources.Load("ScenePrefabs/Shop/DebrisShopBg")) as GameObject;
+		Transform trans = go.transform;
+		trans.parent = anchor;
+		trans.localPosition = pos;
+		trans.localScale = Vector3.one * scale;
+		Common.ChangeLayerTo(trans, layer);
+		Common.AddDepthOfChilds(go, addDepth);
+		DebrisShopBgCtrl ctrl = go.GetComponent<DebrisShopBgCtrl>();
+		ResourceData rd = DataService.GetResourcesData(award.type, award.id);
+		ctrl.icon.spriteName = rd == null ? string.Empty : rd.img;
+		ctrl.labelName.text = award.name;
+		ctrl.labelNum.text = "x" + award.num;
+		return go;
+	}
+}

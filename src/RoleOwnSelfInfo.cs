@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The own player: resources and tactic kits, filled from the server's player info.
+/// </summary>
+public class RoleOwnSelfInfo : RoleData
+{
+	public int Tongqian;
+	public int YuanBao;
+	public int Soul;
+	public int violesoul;
+	public int Baoshi;
+	public Dictionary<int, TipBagData> dicTipBagsAll = new Dictionary<int, TipBagData>();
+
+	/// <summary>
+	/// Takes the values the reply holds: id, name, lv, vip, tongqian, yuanbao, soul, violesoul, baoshi,
+	/// and tipbags as "id,count,id,count...". Keys it lacks keep their value.
+	/// </summary>
+	public void LoadPlayInfo(Dictionary<string, object> rst)
+	{
+		PlayerID = Read(rst, "id", PlayerID);
+		name = rst.ContainsKey("name") ? rst["name"].ToString() : name;
+		Lv = Read(rst, "lv", Lv);
+		vip = Read(rst, "vip", vip);
+		Tongqian = Read(rst, "tongqian", Tongqian);
+		YuanBao = Read(rst, "yuanbao", YuanBao);
+		Soul = Read(rst, "soul", Soul);
+		violesoul = Read(rst, "violesoul", violesoul);
+		Baoshi = Read(rst, "baoshi", Baoshi);
+		if (rst.ContainsKey("tipbags"))
+		{
+			dicTipBagsAll.Clear();
+			foreach (TipBagData tipBag in KnowHowModel.GetTipBagsFromNetString(rst["tipbags"].ToString()))
+			{
+				dicTipBagsAll[tipBag.id] = tipBag;
+			}
+		}
+	}
+
+	static int Read(Dictionary<string, object> rst, string key, int old)
+	{
+		return rst.ContainsKey(key) ? int.Parse(rst[key].ToString()) : old;
+	}
+
+	/// <summary>
+	/// The kits held and not set in the current lineup, each with the count left over.
+	/// </summary>
+	public List<TipBagData> tipBagsNotUse
+	{
+		get
+		{
+			CardGroupModel current = CardSystem.GetInstance().CurrentCardList;
+			List<TipBagData> result = new List<TipBagData>();
+			foreach (TipBagData tipBag in dicTipBagsAll.Values)
+			{
+				int left = tipBag.num;
+				if (current != null)
+				{
+					left -= current.GetAllJinnangIds().FindAll(id => id == tipBag.id).Count;
+				}
+				if (left > 0)
+				{
+					result.Add(new TipBagData(tipBag.id, left));
+				}
+			}
+			return result;
+		}
+	}
+}
