@@ -34,6 +34,7 @@ public class CardModel
 	public int meltTonqQian;
 	public CardFaction faction;
 	public bool is_npc;
+	public string passive_skills = string.Empty;
 
 	/// <summary>
 	/// A card of the table at the given level; null when the table has no such card.
@@ -66,6 +67,7 @@ public class CardModel
 		meltSoul = Read(dic, "melt_soul");
 		violeSoul = Read(dic, "melt_violesoul");
 		meltTonqQian = Read(dic, "melt_tongqian");
+		passive_skills = dic["passive_skills"].ToString();
 		return this;
 	}
 
@@ -159,5 +161,115 @@ public class CardModel
 	public int fightWithoutGroup
 	{
 		get { return CalculateFightWithGroup(null); }
+	}
+
+	/// <summary>
+	/// The passive skills the card has opened: one, and one more each rebirth, at its develop level.
+	/// </summary>
+	public List<PassiveSkillModel> passiveSkillsList
+	{
+		get
+		{
+			List<PassiveSkillModel> list = new List<PassiveSkillModel>();
+			string[] ids = passive_skills.Split(',');
+			for (int i = 0; i < ids.Length && i <= rebirthTimes; i++)
+			{
+				list.Add(new PassiveSkillModel(int.Parse(ids[i]), Mathf.Max(develop_level, 1)));
+			}
+			return list;
+		}
+	}
+
+	/// <summary>
+	/// The card's bonds from yuanfen.json, by their order in the table.
+	/// </summary>
+	public Dictionary<int, YuanfenData> GetYuanfens()
+	{
+		Dictionary<int, YuanfenData> result = new Dictionary<int, YuanfenData>();
+		var table = DataService.GetData("yuanfen.json") as Dictionary<string, object>;
+		object entries;
+		if (!table.TryGetValue(cardId.ToString(), out entries))
+		{
+			return result;
+		}
+		foreach (object o in entries as List<object>)
+		{
+			var dic = o as Dictionary<string, object>;
+			YuanfenData data = new YuanfenData();
+			data.name = dic["name"].ToString();
+			data.desc = dic["desc"].ToString();
+			foreach (object id in dic["cards"] as List<object>)
+			{
+				data.cardIds.Add(int.Parse(id.ToString()));
+			}
+			result[result.Count] = data;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// The troop attributes of the card's kind (army.json), with the team bonuses of the group added.
+	/// </summary>
+	public ArmyAttriModel GetArmyData(CardGroupModel group)
+	{
+		var table = DataService.GetData("army.json") as Dictionary<string, object>;
+		var dic = table[card_kind_small.ToString()] as Dictionary<string, object>;
+		ArmyAttriModel army = new ArmyAttriModel();
+		foreach (System.Reflection.FieldInfo f in typeof(ArmyAttriModel).GetFields())
+		{
+			if (f.FieldType == typeof(float) && dic.ContainsKey(f.Name))
+			{
+				f.SetValue(army, float.Parse(dic[f.Name].ToString()));
+			}
+		}
+		if (group != null)
+		{
+			foreach (TeamBonusItemData bonus in group.GetTeamAdditions(true))
+			{
+				foreach (System.Reflection.FieldInfo f in typeof(ArmyAttriModel).GetFields())
+				{
+					if (f.FieldType == typeof(float))
+					{
+						f.SetValue(army, (float)f.GetValue(army) + (float)f.GetValue(bonus.attri));
+					}
+				}
+			}
+		}
+		return army;
+	}
+
+	/// <summary>
+	/// The share the active skill's cooldown is cut by: sub_cd_per_fujiang for each deputy in the group.
+	/// </summary>
+	public float GetSubCd(CardGroupModel group)
+	{
+		float per = float.Parse(ConfigSystem.GetInstance().GetParamByKey("sub_cd_per_fujiang"));
+		int count = 0;
+		if (group != null)
+		{
+			foreach (CardModel fujiang in group.GetFujiangs(pcId) ?? new CardModel[0])
+			{
+				if (fujiang != null)
+				{
+					count++;
+				}
+			}
+		}
+		return per * count;
+	}
+
+	/// <summary>
+	/// The Soul raising the active skill from one level to another costs: skill_up_soul times each
+	/// level reached.
+	/// </summary>
+	public int CalculateUpSkExpend(int fromLv, int toLv)
+	{
+		int perLevel = int.Parse(ConfigSystem.GetInstance().GetParamByKey("skill_up_soul"));
+		int cost = 0;
+		for (int lv = fromLv + 1; lv <= toLv; lv++)
+		{
+			cost += perLevel * lv;
+		}
+		return cost;
 	}
 }

@@ -78,4 +78,93 @@ public class CardSystem
 	{
 		CurrentCardList.jinnangs[slot] = jinnangId;
 	}
+
+	public List<CardModel> GetOwnListCards()
+	{
+		return new List<CardModel>(DicOwnCards.Values);
+	}
+
+	/// <summary>
+	/// Gives the card its deputies in the current lineup.
+	/// </summary>
+	public void ModifiedFujiang(CardModel cm, CardModel[] fujiangs)
+	{
+		CardGroupModel group = CurrentCardList;
+		group.dicGroupFujiang[cm] = fujiangs;
+		group.RefreshFujiangs();
+	}
+
+	/// <summary>
+	/// Sends the lineups as they stand now to the server (3, 302).
+	/// </summary>
+	public void StructTempAndModifiedCardList()
+	{
+		Dictionary<string, object> data = new Dictionary<string, object>();
+		foreach (CardGroupModel group in OwnCardLists)
+		{
+			data[group.num.ToString()] = SerializeGroup(group);
+		}
+		DataHelper.GetInstance().SendDataAsync(3, 302, data, false, null);
+	}
+
+	/// <summary>
+	/// A lineup in the server's form: "pcid,x,y" for each slot, ';' between slots, then '#' and the
+	/// deputies as "lead,deputy,deputy,deputy" records, then '#' and the kits as "slot,kit" pairs.
+	/// </summary>
+	public static string SerializeGroup(CardGroupModel group)
+	{
+		List<string> slots = new List<string>();
+		List<string> fujiangs = new List<string>();
+		List<string> jinnangs = new List<string>();
+		for (int i = 0; i < group.cm.Length; i++)
+		{
+			CardModel cm = group.cm[i];
+			slots.Add((cm == null ? 0 : cm.pcId) + "," + group.pos[i].x + "," + group.pos[i].y);
+			if (group.jinnangs[i] != 0)
+			{
+				jinnangs.Add(i + "," + group.jinnangs[i]);
+			}
+		}
+		foreach (KeyValuePair<CardModel, CardModel[]> pair in group.dicGroupFujiang)
+		{
+			List<string> record = new List<string> { pair.Key.pcId.ToString() };
+			foreach (CardModel f in pair.Value)
+			{
+				record.Add(f == null ? "0" : f.pcId.ToString());
+			}
+			fujiangs.Add(string.Join(",", record.ToArray()));
+		}
+		return string.Join(";", slots.ToArray()) + "#" + string.Join(",", fujiangs.ToArray()) + "#" + string.Join(",", jinnangs.ToArray());
+	}
+
+	/// <summary>
+	/// The troop grade: the units of card_kind_small.
+	/// </summary>
+	public static int GetArmyGradeByKindSmall(int cardKindSmall)
+	{
+		return cardKindSmall % 10;
+	}
+
+	public static int GetMaxArmyGrade(CardKindBig kind)
+	{
+		return int.Parse(ConfigSystem.GetInstance().GetParamByKey("max_army_grade"));
+	}
+
+	/// <summary>
+	/// A card can be developed once the player reaches the opening level, until max_develop_level.
+	/// </summary>
+	public static bool IsCardCanBeDevelop(CardModel cm, int playerLv, int openLv)
+	{
+		return playerLv >= openLv && cm.develop_level < int.Parse(ConfigSystem.GetInstance().GetParamByKey("max_develop_level"));
+	}
+
+	/// <summary>
+	/// A card's active skill can be raised once the player reaches the opening level, while it is
+	/// below the card's develop level and the player has the Soul for the next level.
+	/// </summary>
+	public static bool IsCardCanBeUpSKill(CardModel cm, int playerLv, int openLv)
+	{
+		return playerLv >= openLv && cm.active_skill_lv < cm.develop_level
+			&& RoleData.Own().Soul >= cm.CalculateUpSkExpend(cm.active_skill_lv, cm.active_skill_lv + 1);
+	}
 }

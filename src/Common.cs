@@ -35,13 +35,77 @@ public class Common
 	}
 
 	/// <summary>
-	/// Destroys every child of the object.
+	/// Destroys every child of the object but those named in exceptNames; immediately, or at the end of
+	/// the frame.
 	/// </summary>
-	public static void ClearAllOldContents(Transform trans)
+	public static void ClearAllOldContents(Transform trans, bool immediately = false, string[] exceptNames = null)
 	{
-		for (int i = 0; i < trans.childCount; i++)
+		for (int i = trans.childCount - 1; i >= 0; i--)
 		{
-			Object.Destroy(trans.GetChild(i).gameObject);
+			GameObject child = trans.GetChild(i).gameObject;
+			if (exceptNames != null && System.Array.IndexOf(exceptNames, child.name) >= 0)
+			{
+				continue;
+			}
+			if (immediately)
+			{
+				Object.DestroyImmediate(child);
+			}
+			else
+			{
+				Object.Destroy(child);
+			}
+		}
+	}
+
+	/// <summary>
+	/// A copy of the prefab at the path under the parent, at its origin and unit scale, its widgets
+	/// raised by addDepth.
+	/// </summary>
+	public static GameObject InstantiateUnder(string path, Transform parent, int addDepth)
+	{
+		GameObject go = Object.Instantiate(Resources.Load(path)) as GameObject;
+		go.transform.parent = parent;
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localScale = Vector3.one;
+		AddDepthOfChilds(go, addDepth);
+		return go;
+	}
+
+	/// <summary>
+	/// Milliseconds of game time.
+	/// </summary>
+	public static int Tick
+	{
+		get { return (int)(Time.realtimeSinceStartup * 1000f); }
+	}
+
+	public static int GetMaxActiveSkillLv()
+	{
+		return int.Parse(ConfigSystem.GetInstance().GetParamByKey("max_active_skill_lv"));
+	}
+
+	/// <summary>
+	/// The troop kind's entry of army.json: its name.
+	/// </summary>
+	public static ResourceData GetCampDataWithoutLv(int cardKindSmall)
+	{
+		var table = DataService.GetData("army.json") as System.Collections.Generic.Dictionary<string, object>;
+		var dic = table[cardKindSmall.ToString()] as System.Collections.Generic.Dictionary<string, object>;
+		ResourceData data = new ResourceData();
+		data.name = dic["name"].ToString();
+		return data;
+	}
+
+	/// <summary>
+	/// Sends the edited lineups of the kind to the server, then calls back.
+	/// </summary>
+	public static void JudgeAndCommitGroup(GroupModelType groupType, CallBackVoid cb)
+	{
+		CardHelper.StructTempAndModifiedCardList(groupType);
+		if (cb != null)
+		{
+			cb();
 		}
 	}
 

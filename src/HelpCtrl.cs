@@ -1,20 +1,27 @@
 using UnityEngine;
 
 /// <summary>
-/// The help window: one page of help text, by its id.
+/// The help window: a page of help by its id, or a help prefab of its own.
 /// </summary>
 public class HelpCtrl : MonoBehaviour
 {
 	public UILabel title;
 	public int helpId;
 
-	public static HelpCtrl GetInstance(bool isInBattle, string titleText, int id, float scale, bool canClose)
+	/// <summary>
+	/// Opens the help page helpId, or with isOwnPrefab the prefab at prefabPath, in a dialog frame at
+	/// the given scale and offset; returns the page, null for a prefab of its own.
+	/// </summary>
+	public static HelpCtrl GetInstance(bool isOwnPrefab, string prefabPath, int id, float scale = 1f, bool canClose = true, string titleText = "", float x = 0f, float y = 0f)
 	{
-		CommonDialogFrameCtrl frame = CommonDialogFrameCtrl.ShowFrame("ScenePrefabs/Common/Help", scale, 500);
+		CommonDialogFrameCtrl frame = CommonDialogFrameCtrl.ShowFrame(isOwnPrefab ? prefabPath : "ScenePrefabs/Common/Help", scale, 500, true, x, y, 0f);
 		frame.canClose = canClose;
 		HelpCtrl help = frame.GetComponentInChildren<HelpCtrl>();
-		help.helpId = id;
-		help.title.text = titleText;
+		if (help != null)
+		{
+			help.helpId = id;
+			help.title.text = titleText;
+		}
 		return help;
 	}
 }

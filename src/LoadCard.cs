@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A card drawn on screen, with its name and level.
 /// </summary>
-public class LoadCard : MonoBehaviour
+public class LoadCard : LoadCardBase
 {
 	/// <summary>
 	/// The size of a card.
@@ -12,8 +12,6 @@ public class LoadCard : MonoBehaviour
 
 	public UILabel labelName;
 	public UILabel labelLevel;
-	public CardModel cm;
-	public CardGroupModel group;
 
 	public static GameObject ShowCard(CardGroupModel group, CardModel cm, GameObject anchor, Vector3 pos, float scale, int addDepth, bool isNeedShowBtn = false, bool canBeClick = true, bool playEffect = false, System.Action<GameObject> onLoaded = null, bool withCollider = true, string layer = "Default")
 	{
@@ -32,12 +30,23 @@ public class LoadCard : MonoBehaviour
 		LoadCard card = go.GetComponent<LoadCard>();
 		card.cm = cm;
 		card.group = group;
-		card.labelName.text = cm.name;
-		card.labelLevel.text = "Lv." + cm.level;
+		card.GetComponent<ClickCardBehaviour>().isNeedShowBtnOK = isNeedShowBtn;
+		card.GetComponent<ClickCardBehaviour>().isCardCanBeClick = canBeClick;
+		card.ReLoad(group, playEffect);
 		if (onLoaded != null)
 		{
 			onLoaded(go);
 		}
 		return go;
+	}
+
+	/// <summary>
+	/// Redraws the card's name and level.
+	/// </summary>
+	public override void ReLoad(CardGroupModel group = null, bool playEffect = false, float delayPlay = 0)
+	{
+		base.ReLoad(group, playEffect, delayPlay);
+		labelName.text = cm.name;
+		labelLevel.text = "Lv." + cm.level;
 	}
 }

@@ -13,4 +13,35 @@ public class OtherPlayerHelper
 		T value;
 		return dic != null && dic.TryGetValue(key, out value) ? value : null;
 	}
+
+	/// <summary>
+	/// Calls back once the player's cards are here: at once for the own player or a lineup already
+	/// complete, else after asking the server (9, 901) for that player's cards and filling the simple
+	/// lineup with them.
+	/// </summary>
+	public static void JudgeRequestOtherPlayerCardsByRole(RoleData role, CallBackVoid cb)
+	{
+		CardGroupModel group = role == null ? null : role.otherPlayerGroup;
+		if (role == null || role == RoleData.Own() || group == null || !group.isSimple)
+		{
+			cb();
+			return;
+		}
+		Dictionary<string, object> send = new Dictionary<string, object>();
+		send["player_id"] = role.PlayerID;
+		DataHelper.GetInstance().SendDataAsync(9, 901, send, true, (m, s, rst) =>
+		{
+			Dictionary<int, CardModel> cards = new Dictionary<int, CardModel>();
+			foreach (object netString in rst["cards"] as List<object>)
+			{
+				CardModel cm = new CardModel().InitPlayerCardWithNetString(netString.ToString(), BattleLogic.CardFaction.Blue);
+				if (cm != null)
+				{
+					cards[cm.pcId] = cm;
+				}
+			}
+			group.RefreshSimpleCard(cards);
+			cb();
+		});
+	}
 }

@@ -14,7 +14,7 @@ public class RoleOwnSelfInfo : RoleData
 
 	/// <summary>
 	/// Takes the values the reply holds: id, name, lv, vip, tongqian, yuanbao, soul, violesoul, baoshi,
-	/// and tipbags as "id,count,id,count...". Keys it lacks keep their value.
+	/// tipbags as "id,count,id,count...", and resources as "type,id,count" triples. Keys it lacks keep their value.
 	/// </summary>
 	public void LoadPlayInfo(Dictionary<string, object> rst)
 	{
@@ -27,6 +27,15 @@ public class RoleOwnSelfInfo : RoleData
 		Soul = Read(rst, "soul", Soul);
 		violesoul = Read(rst, "violesoul", violesoul);
 		Baoshi = Read(rst, "baoshi", Baoshi);
+		if (rst.ContainsKey("resources"))
+		{
+			_resources.Clear();
+			List<int> values = Common.ParsingString(rst["resources"].ToString());
+			for (int i = 0; i + 2 < values.Count; i += 3)
+			{
+				_resources[values[i] + "," + values[i + 1]] = values[i + 2];
+			}
+		}
 		if (rst.ContainsKey("tipbags"))
 		{
 			dicTipBagsAll.Clear();
@@ -66,4 +75,39 @@ public class RoleOwnSelfInfo : RoleData
 			return result;
 		}
 	}
+
+	/// <summary>
+	/// How much the player holds of an old resource kind (below 14); kits by id.
+	/// </summary>
+	public int GetOldReourcesByType(AwardType type, int id)
+	{
+		switch (type)
+		{
+			case AwardType.Tongqian:
+				return Tongqian;
+			case AwardType.Yuanbao:
+				return YuanBao;
+			case AwardType.Soul:
+				return Soul;
+			case AwardType.Violesoul:
+				return violesoul;
+			case AwardType.Baoshi:
+				return Baoshi;
+			case AwardType.Jinnang:
+				return dicTipBagsAll.ContainsKey(id) ? dicTipBagsAll[id].num : 0;
+		}
+		return 0;
+	}
+
+	/// <summary>
+	/// How much the player holds of a newer resource kind, by kind and id ("resources" of the
+	/// player info, "type,id,count" triples).
+	/// </summary>
+	public int GetResource(AwardType type, int id)
+	{
+		int count;
+		return _resources.TryGetValue((int)type + "," + id, out count) ? count : 0;
+	}
+
+	Dictionary<string, int> _resources = new Dictionary<string, int>();
 }

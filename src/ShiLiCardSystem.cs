@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The lineups of the faction war, and the reinforcement cards other players lent, by pcId.
+/// The lineups of the faction war by their number, and the reinforcement cards other players lent,
+/// by pcId.
 /// </summary>
 public class ShiLiCardSystem
 {
 	public static ShiLiCardSystem inst = new ShiLiCardSystem();
 
+	public Dictionary<int, ShiliGroupModel> dicShiliGroups = new Dictionary<int, ShiliGroupModel>();
 	public Dictionary<int, YuanJunData> dicYuanjunToMe = new Dictionary<int, YuanJunData>();
 
 	public bool isYuanjunToMeExpired(int pcId)
@@ -14,8 +16,33 @@ public class ShiLiCardSystem
 		return TimeSystem.GetInstance().RemainTime(dicYuanjunToMe[pcId].endTime) <= 0;
 	}
 
+	public ShiliGroupModel GetGroupByNum(int num)
+	{
+		return OtherPlayerHelper.GetData(dicShiliGroups, num);
+	}
+
 	public void ModifiedJinnang(CardGroupModel group, int slot, int jinnangId)
 	{
 		group.jinnangs[slot] = jinnangId;
+	}
+
+	public void ModifiedFujiang(CardGroupModel group, CardModel cm, CardModel[] fujiangs)
+	{
+		group.dicGroupFujiang[cm] = fujiangs;
+		group.RefreshFujiangs();
+	}
+
+	/// <summary>
+	/// Sends the faction lineups as they stand now to the server (8, 802), normal and reinforcement
+	/// lineup joined by '%'.
+	/// </summary>
+	public void StructTempAndModifiedCardList()
+	{
+		Dictionary<string, object> data = new Dictionary<string, object>();
+		foreach (KeyValuePair<int, ShiliGroupModel> pair in dicShiliGroups)
+		{
+			data[pair.Key.ToString()] = CardSystem.SerializeGroup(pair.Value.groupNormal) + "%" + CardSystem.SerializeGroup(pair.Value.groupYuanjun);
+		}
+		DataHelper.GetInstance().SendDataAsync(8, 802, data, false, null);
 	}
 }

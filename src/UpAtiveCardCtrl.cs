@@ -464,7 +464,7 @@ public class UpAtiveCardCtrl : MonoBehaviour {
 		string nextName, string nextDesc, string skLv, 
         int needBaoshiToUp, int totBaoshi, string skName, string currLevelTitle, string nextLevelTitle, List<AwardData> costJueXing = null)
 	{
-		TextureLoader.BeginLoad(skillTexGo, "SkillIcons/" + skillImg, true);
+		TextureLoader.BeginLoad(skillTexGo, "SkillIcons/" + skillImg, true, 0, null);
 
 		_needBaoshiToUp = needBaoshiToUp;
 

@@ -71,7 +71,7 @@ public class CardDataTests : EngineTest
         CardInfoManager cards = CardInfoManager.GetInst();
         CardData bowman = cards.GetCardData(102);
         Assert.Equal("Bowman", bowman.name);
-        Assert.Equal(BattleLogic.CardKindBig.Archer, bowman.type);
+        Assert.Equal(CardKindBig.Archer, bowman.type);
         Assert.Null(cards.GetCardData(999));
         for (int i = 0; i < 20; i++)
             Assert.NotNull(cards.GetCardData((uint)cards.GetRandomCard()));

@@ -6,13 +6,6 @@ namespace BattleLogic
 		Blue
 	}
 
-	public enum CardKindBig
-	{
-		Foot,
-		Archer,
-		Knight
-	}
-
 	public enum CardNation
 	{
 		Wei,

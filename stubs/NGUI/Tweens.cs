@@ -9,8 +9,16 @@ public class EventDelegate
 {
     public Callback callback;
     public EventDelegate(Callback call) { callback = call; }
-    public static void Add(List<EventDelegate> list, Callback callback) { list.Add(new EventDelegate(callback)); }
-    public static void Execute(List<EventDelegate> list) { foreach (EventDelegate d in list.ToArray()) d.callback(); }
+    public bool oneShot;
+    public static void Add(List<EventDelegate> list, Callback callback, bool oneShot = false) { list.Add(new EventDelegate(callback) { oneShot = oneShot }); }
+    public static void Execute(List<EventDelegate> list)
+    {
+        foreach (EventDelegate d in list.ToArray())
+        {
+            if (d.oneShot) list.Remove(d);
+            d.callback();
+        }
+    }
 }
 
 public abstract class UITweener : MonoBehaviour
@@ -139,5 +147,12 @@ public class TweenScale : UITweener
         comp.from = go.transform.localScale;
         comp.to = scale;
         return Begin<TweenScale>(go, duration);
+    }
+
+    public static TweenScale Begin(GameObject go, float duration, Vector3 from, Vector3 to)
+    {
+        TweenScale comp = Begin(go, duration, to);
+        comp.from = from;
+        return comp;
     }
 }

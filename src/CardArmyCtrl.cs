@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// A tab page of the card info dialog, for the card it shows.
+/// </summary>
+public class CardArmyCtrl : MonoBehaviour
+{
+	public UILabel cardName;
+
+	public CardInfoBehaviour parentCtrl;
+	public CardModel cm;
+
+	public static CardArmyCtrl ShowArmy(CardInfoBehaviour parentCtrl, Transform parentTr, CardModel cm, int addDepth)
+	{
+		CardArmyCtrl ctrl = Common.InstantiateUnder("ScenePrefabs/CardInfo/CardArmy", parentTr, addDepth).GetComponent<CardArmyCtrl>();
+		ctrl.parentCtrl = parentCtrl;
+		ctrl.cm = cm;
+		ctrl.cardName.text = cm.name;
+		return ctrl;
+	}
+}

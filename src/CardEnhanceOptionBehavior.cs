@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The option chosen on the card enhancement screen; optionTag_copyForMark keeps it for the card
+/// marked there.
+/// </summary>
+public class CardEnhanceOptionBehavior : MonoBehaviour
+{
+	public static OptionTag optionTag = OptionTag.None;
+	public static OptionTag optionTag_copyForMark = OptionTag.None;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The three big troop kinds.
+/// </summary>
+public enum CardKindBig
+{
+	Foot,
+	Archer,
+	Knight
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// How often a passive skill fires.
+/// </summary>
+public enum PassiveSkillProcessMode
+{
+	Once,
+	Repeat
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// When a passive skill fires.
+/// </summary>
+public enum PassiveSkillTrigger
+{
+	Always,
+	OnAttack,
+	OnHurt
+}

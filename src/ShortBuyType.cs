@@ -1,0 +1,8 @@
+/// <summary>
+/// What the quick-buy window sells.
+/// </summary>
+public enum ShortBuyType
+{
+	Soul,
+	LeiTaiCount
+}
