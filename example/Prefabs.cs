@@ -1,5 +1,6 @@
 // The host's prefabs: what the engine would deserialize from the project's prefab files, registered under
 // the paths the code loads. Tests register the same ones.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Prefabs
@@ -134,5 +135,126 @@ public static class Prefabs
             Under(c.numLabel.gameObject, c.num);
             Under(c.numBg.gameObject, c.num);
         });
+    }
+
+    static void Checkbox(UICheckbox box, GameObject receiver, string functionName, Transform radioRoot)
+    {
+        box.eventReceiver = receiver;
+        box.functionName = functionName;
+        box.radioButtonRoot = radioRoot;
+    }
+
+    public static void CardInfo()
+    {
+        EngineHost.Prefab<RedPointDialogCtrl>("ScenePrefabs/Common/RedPoint");
+        EngineHost.Prefab<HeadFrameBehaviour>("ScenePrefabs/Common/HeadFrame");
+        EngineHost.Prefab<CardInfoBehaviour>("ScenePrefabs/CardInfo/CardInfoNew", 7, c =>
+        {
+            c.frameCtrl = None(c.frameCtrl);
+            c.goBtns = new List<GameObject>();
+            string[] tabs = { "OnCheckDetail", "OnCheckDevelop", "OnCheckRebirth", "OnCheckUpAtive", "OnCheckUpSkill", "OnCheckArmy", "OnCheckFuJiang" };
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                Checkbox(c.cardInfoBtns[i], c.gameObject, tabs[i], c.btnS.transform);
+                Under(c.cardInfoBtns[i].gameObject, c.btnS);
+            }
+            Under(c.BtnFujiang, c.btnS);
+            Clicks(c.previousBtn, "OnClickPrevious");
+            Clicks(c.nextBtn, "OnClickNext");
+            Clicks(c.btnReturn, "OnClickReturn");
+            Clicks(c.btnS, "OnClickTab");
+            foreach (GameObject target in new[] { c.previousBtn, c.nextBtn, c.btnReturn, c.btnS })
+                target.GetComponent<UIButtonMessage>().target = c.gameObject;
+        });
+        EngineHost.Prefab<LoadCardDetailInfo>("ScenePrefabs/CardInfo/CardDetails", 1, c =>
+        {
+            c.passiveSkillGo = new List<GameObject>();
+            for (int i = 1; i <= 4; i++)
+            {
+                var skill = new GameObject("Skill" + i);
+                skill.transform.parent = Path(c.downContents.transform, "passiveSkill/passiveskills/grid");
+                new GameObject("Tag").AddComponent<UILabel>().transform.parent = skill.transform;
+                new GameObject("Value").AddComponent<UILabel>().transform.parent = skill.transform;
+                var icon = new GameObject("Icon");
+                icon.AddComponent<UITexture>();
+                icon.transform.parent = skill.transform;
+                c.passiveSkillGo.Add(icon);
+            }
+        });
+        EngineHost.Prefab<YuanfenContentCtrl>("ScenePrefabs/CardInfo/Yuanfen", 1, c => c.contentAnchor.AddComponent<UIGrid>());
+        EngineHost.Prefab("ScenePrefabs/CardInfo/YuanfenLabel", () => new GameObject("YuanfenLabel", typeof(UILabel)));
+        EngineHost.Prefab<UpAtiveCardCtrl>("ScenePrefabs/CardInfo/UpAtiveCard", 2, c =>
+        {
+            c.LevelUpEffect.AddComponent<EffectController>();
+            c.juexingUpEffect.AddComponent<EffectController>();
+            Clicks(c.btnUpOnce, "OnClickUpOnce");
+            Clicks(c.btnUpToMax, "OnClickUpToMax");
+            Clicks(c.btnSwitchType, "OnClickSwitchType");
+            Clicks(c.btnJueXing, "OnClickJueXing");
+            foreach (GameObject target in new[] { c.btnUpOnce, c.btnUpToMax, c.btnSwitchType, c.btnJueXing })
+                target.GetComponent<UIButtonMessage>().target = c.gameObject;
+            c.skillTexGo.AddComponent<UITexture>();
+        });
+        EngineHost.Prefab<DevelopCardCtrl>("ScenePrefabs/CardInfo/DevelopCard");
+        EngineHost.Prefab<RebirthCardCtrl>("ScenePrefabs/CardInfo/RebirthCard");
+        EngineHost.Prefab<RefreshSkillCardCtrl>("ScenePrefabs/CardInfo/RefreshSkillCard");
+        EngineHost.Prefab<CardArmyCtrl>("ScenePrefabs/CardInfo/CardArmy");
+        EngineHost.Prefab<FujiangCtrl>("ScenePrefabs/CardInfo/Fujiang", 3);
+        EngineHost.Prefab<AwardDescCtrl>("ScenePrefabs/LoginAward/AwardDesc", 1, c =>
+        {
+            c.itemAnchor.AddComponent<UIGrid>();
+            Clicks(c.btnViewDesc, "OnClickViewDesc");
+            c.btnViewDesc.GetComponent<UIButtonMessage>().target = c.gameObject;
+            Button(c.gameObject, "BtnClose", "OnClickClose");
+        });
+        EngineHost.Prefab<AwardJumpItemCtrl>("ScenePrefabs/LoginAward/AwardJumpItem");
+        EngineHost.Prefab<ResortCardList>("ScenePrefabs/CardFilter/ResortCardList");
+        EngineHost.Prefab<TeamBonusItemCtrl>("BattlePrefabs/TeamBonusPre/TeamBonusItem");
+    }
+
+    /// <summary>The object at the path under the parent, made where missing.</summary>
+    static Transform Path(Transform parent, string path)
+    {
+        foreach (string part in path.Split('/'))
+        {
+            Transform next = parent.Find(part);
+            if (next == null)
+            {
+                next = new GameObject(part).transform;
+                next.parent = parent;
+            }
+            parent = next;
+        }
+        return parent;
+    }
+
+    /// <summary>The cross-server lineup editor scene: the editor with its lineup view, cost label and card bar.</summary>
+    public static KuaFucardGroupEditCtrl KuaFuEditScene(GameObject panel)
+    {
+        var cost = new GameObject("CostCur");
+        cost.AddComponent<UILabel>();
+        cost.transform.parent = panel.transform;
+        var container = new GameObject("SlideCardsContainer");
+        container.transform.parent = panel.transform;
+        EngineHost.Fill(container, typeof(CardsSlideBarRefresh));
+        container.GetComponent<CardsSlideBarRefresh>().slideCards.AddComponent<SlideCards>();
+        var prefab = EngineHost.Prefab<KuaFucardGroupEditCtrl>("ScenePrefabs/KuaFu/KuaFuCardGroupEdit", 5, c =>
+        {
+            c.addZLEffect.AddComponent<EffectController>();
+            c.groupTitles = new[] { c.groupTitles[0], c.groupTitles[1], c.groupTitles[2] };
+            string[] tabs = { "OnClickZuoJun", "OnClickZhongJun", "OnClickYouJun" };
+            UICheckbox[] boxes = { c.btnCheckZuoJun, c.btnCheckZhongJun, c.btnCheckYouJun };
+            for (int i = 0; i < 3; i++) Checkbox(boxes[i], c.gameObject, tabs[i], c.transform);
+            KuaFuLoadCardGroupCtrl load = c.loadCardGroupCtrl;
+            load.CardPrefab = (GameObject)Resources.Load("ScenePrefabs/Card/Card");
+            load.TeamBonusgrid.AddComponent<UIGrid>();
+            load.name = "KuaFuCardGroup";
+            for (int i = 0; i < 5; i++) load.slotCtrls[i].openLv = i * 10;
+            Button(c.gameObject, "BtnReChooseCards", "OnClickReChooseCards");
+        });
+        var editor = (GameObject)Object.Instantiate(prefab.gameObject);
+        editor.transform.parent = panel.transform;
+        editor.GetComponent<KuaFucardGroupEditCtrl>().loadCardGroupCtrl.name = "KuaFuCardGroup";
+        return editor.GetComponent<KuaFucardGroupEditCtrl>();
     }
 }

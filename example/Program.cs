@@ -18,6 +18,9 @@ public static partial class Program
         screens["textures"] = TexturesScreen;
         screens["awards"] = AwardsScreen;
         screens["lineup"] = LineupScreen;
+        screens["cardinfo"] = CardInfoScreen;
+        screens["kuafugroup"] = KuaFuGroupScreen;
+        screens["awarddesc"] = AwardDescScreen;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");

@@ -41,6 +41,14 @@ public class AwardItemUICtrl : MonoBehaviour
 		return rd == null ? string.Empty : rd.img;
 	}
 
+	/// <summary>
+	/// A click shows the award's details.
+	/// </summary>
+	void OnClick()
+	{
+		AwardDescCtrl.ShowAwardDesc(data, DataDef.CardInfoCommonAddDepth);
+	}
+
 	public static GameObject ShowCost(AwardData data, GameObject anchor, Vector3 pos, int addDepth, float scale, bool canClick = false, string layer = "Default")
 	{
 		return Show(data, anchor, pos, addDepth, scale, canClick, layer, AwardItemType.TypeCost);

@@ -7,13 +7,13 @@ public class AwardJumpItemCtrl : MonoBehaviour
 {
 	public UILabel descLabel;
 
-	public AwardDescCtrl parent;
+	AwardDescCtrl _parent;
 	public string forward;
 
 	public static AwardJumpItemCtrl ShowItem(AwardDescCtrl parent, Transform anchor, string forward, string desc, int addDepth)
 	{
 		AwardJumpItemCtrl ctrl = Common.InstantiateUnder("ScenePrefabs/LoginAward/AwardJumpItem", anchor, addDepth).GetComponent<AwardJumpItemCtrl>();
-		ctrl.parent = parent;
+		ctrl._parent = parent;
 		ctrl.forward = forward;
 		ctrl.descLabel.text = desc;
 		return ctrl;
@@ -21,7 +21,7 @@ public class AwardJumpItemCtrl : MonoBehaviour
 
 	void OnClick()
 	{
-		parent.OnCloseFrame();
+		_parent.OnCloseFrame();
 		App.Forward((Scenes)System.Enum.Parse(typeof(Scenes), forward));
 	}
 }

@@ -7,13 +7,13 @@ public class CardArmyCtrl : MonoBehaviour
 {
 	public UILabel cardName;
 
-	public CardInfoBehaviour parentCtrl;
+	CardInfoBehaviour _parentCtrl;
 	public CardModel cm;
 
 	public static CardArmyCtrl ShowArmy(CardInfoBehaviour parentCtrl, Transform parentTr, CardModel cm, int addDepth)
 	{
 		CardArmyCtrl ctrl = Common.InstantiateUnder("ScenePrefabs/CardInfo/CardArmy", parentTr, addDepth).GetComponent<CardArmyCtrl>();
-		ctrl.parentCtrl = parentCtrl;
+		ctrl._parentCtrl = parentCtrl;
 		ctrl.cm = cm;
 		ctrl.cardName.text = cm.name;
 		return ctrl;

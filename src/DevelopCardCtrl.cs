@@ -7,13 +7,13 @@ public class DevelopCardCtrl : MonoBehaviour
 {
 	public UILabel cardName;
 
-	public CardInfoBehaviour parentCtrl;
+	CardInfoBehaviour _parentCtrl;
 	public CardModel cm;
 
 	public static DevelopCardCtrl ShowDevelopCard(CardInfoBehaviour parentCtrl, Transform parentTr, CardModel cm, int addDepth)
 	{
 		DevelopCardCtrl ctrl = Common.InstantiateUnder("ScenePrefabs/CardInfo/DevelopCard", parentTr, addDepth).GetComponent<DevelopCardCtrl>();
-		ctrl.parentCtrl = parentCtrl;
+		ctrl._parentCtrl = parentCtrl;
 		ctrl.cm = cm;
 		ctrl.cardName.text = cm.name;
 		return ctrl;

@@ -9,7 +9,7 @@ public class FujiangCtrl : MonoBehaviour
 
 	public GroupModelType groupType;
 	public CardGroupModel group;
-	public CardInfoBehaviour parentCtrl;
+	CardInfoBehaviour _parentCtrl;
 	public CardModel cm;
 
 	public static FujiangCtrl ShowFujiang(GroupModelType groupType, CardGroupModel group, CardInfoBehaviour parentCtrl, Transform parentTr, CardModel cm, int addDepth)
@@ -17,7 +17,7 @@ public class FujiangCtrl : MonoBehaviour
 		FujiangCtrl ctrl = Common.InstantiateUnder("ScenePrefabs/CardInfo/Fujiang", parentTr, addDepth).GetComponent<FujiangCtrl>();
 		ctrl.groupType = groupType;
 		ctrl.group = group;
-		ctrl.parentCtrl = parentCtrl;
+		ctrl._parentCtrl = parentCtrl;
 		ctrl.cm = cm;
 		CardModel[] fujiangs = group.GetFujiangs(cm.pcId) ?? new CardModel[0];
 		for (int i = 0; i < ctrl.fujiangNames.Length; i++)

@@ -13,7 +13,7 @@ public class LoadCard : LoadCardBase
 	public UILabel labelName;
 	public UILabel labelLevel;
 
-	public static GameObject ShowCard(CardGroupModel group, CardModel cm, GameObject anchor, Vector3 pos, float scale, int addDepth, bool isNeedShowBtn = false, bool canBeClick = true, bool playEffect = false, System.Action<GameObject> onLoaded = null, bool withCollider = true, string layer = "Default")
+	public static GameObject ShowCard(CardGroupModel group, CardModel cm, GameObject anchor, Vector3 pos, float scale, int addDepth, bool isNeedShowBtn = true, bool canBeClick = true, bool playEffect = false, System.Action<GameObject> onLoaded = null, bool withCollider = true, string layer = "Default")
 	{
 		GameObject go = Instantiate(Resources.Load("ScenePrefabs/Card/Card")) as GameObject;
 		Transform trans = go.transform;
@@ -38,6 +38,17 @@ public class LoadCard : LoadCardBase
 			onLoaded(go);
 		}
 		return go;
+	}
+
+	/// <summary>
+	/// A card whose model was set straight on it draws itself when it starts.
+	/// </summary>
+	void Start()
+	{
+		if (cm != null)
+		{
+			ReLoad(group);
+		}
 	}
 
 	/// <summary>

@@ -7,13 +7,13 @@ public class RebirthCardCtrl : MonoBehaviour
 {
 	public UILabel cardName;
 
-	public CardInfoBehaviour parentCtrl;
+	CardInfoBehaviour _parentCtrl;
 	public CardModel cm;
 
 	public static RebirthCardCtrl ShowRebirthCard(CardInfoBehaviour parentCtrl, Transform parentTr, CardModel cm, int addDepth)
 	{
 		RebirthCardCtrl ctrl = Common.InstantiateUnder("ScenePrefabs/CardInfo/RebirthCard", parentTr, addDepth).GetComponent<RebirthCardCtrl>();
-		ctrl.parentCtrl = parentCtrl;
+		ctrl._parentCtrl = parentCtrl;
 		ctrl.cm = cm;
 		ctrl.cardName.text = cm.name;
 		return ctrl;

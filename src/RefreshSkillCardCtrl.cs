@@ -7,13 +7,13 @@ public class RefreshSkillCardCtrl : MonoBehaviour
 {
 	public UILabel cardName;
 
-	public CardInfoBehaviour parentCtrl;
+	CardInfoBehaviour _parentCtrl;
 	public CardModel cm;
 
 	public static RefreshSkillCardCtrl ShowRefreshSkillCard(CardInfoBehaviour parentCtrl, Transform parentTr, CardModel cm, int addDepth)
 	{
 		RefreshSkillCardCtrl ctrl = Common.InstantiateUnder("ScenePrefabs/CardInfo/RefreshSkillCard", parentTr, addDepth).GetComponent<RefreshSkillCardCtrl>();
-		ctrl.parentCtrl = parentCtrl;
+		ctrl._parentCtrl = parentCtrl;
 		ctrl.cm = cm;
 		ctrl.cardName.text = cm.name;
 		return ctrl;

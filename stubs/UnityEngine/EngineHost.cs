@@ -117,8 +117,13 @@ namespace UnityEngine
             return Fill(child, type, arrayLength, type.Assembly == typeof(GameObject).Assembly ? 0 : depth - 1);
         }
 
-        /// <summary>What NGUI makes of a touch on the object: an OnClick message to it.</summary>
-        public static void Click(GameObject go) { go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver); }
+        /// <summary>What NGUI makes of a touch on the object: an OnClick message to it, unless its collider is off.</summary>
+        public static void Click(GameObject go)
+        {
+            Collider collider = go.GetComponent<Collider>();
+            if (collider != null && !collider.enabled) return;
+            go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+        }
 
         /// <summary>The root objects of the scene.</summary>
         public static GameObject[] Roots() { return Engine.Roots(); }
