@@ -257,4 +257,28 @@ public static class Prefabs
         editor.GetComponent<KuaFucardGroupEditCtrl>().loadCardGroupCtrl.name = "KuaFuCardGroup";
         return editor.GetComponent<KuaFucardGroupEditCtrl>();
     }
+
+    public static void Bag()
+    {
+        EngineHost.Prefab<LoadSimpleCard>("ScenePrefabs/Card/SimpleCard", 1, c => c.gameObject.AddComponent<BoxCollider>());
+        EngineHost.Prefab<BagItemCtrl>("ScenePrefabs/TipsBag/Bag_Item", 3, c => Button(c.gameObject, "BtnUse", "OnClickUse"));
+        EngineHost.Prefab<BagItem_OwnCardsCtrl>("ScenePrefabs/TipsBag/BagItem_OwnCards");
+        EngineHost.Prefab<BagCtrl>("ScenePrefabs/TipsBag/Bag", 4, c =>
+        {
+            var drag = new GameObject("dragPanel");
+            drag.transform.parent = c.transform;
+            c.dragPanel = drag.AddComponent<UIDraggablePanel>();
+            Under(c.itemAnchor, drag);
+            c.itemAnchor.AddComponent<UIGrid>();
+            string[] tabs = { "OnClickProp", "OnClickTipsBag", "OnClickDebris", "OnClickOwnCards" };
+            for (int i = 0; i < 4; i++) Checkbox(c.options[i], c.gameObject, tabs[i], c.transform);
+            foreach (GameObject child in new[] { c.pageNumLabel.gameObject, c.limitLabel.gameObject, c.btnBefore, c.btnNext })
+                Under(child, c.ownCardSpecialContent);
+            Clicks(c.btnBefore, "OnClickBefore");
+            Clicks(c.btnNext, "OnClickNext");
+            foreach (GameObject button in new[] { c.btnBefore, c.btnNext }) button.GetComponent<UIButtonMessage>().target = c.gameObject;
+            Under(c.benMeltLabel.gameObject, Button(c.gameObject, "BtnMelt", "OnClickMeltCards"));
+            Button(c.gameObject, "BtnTab", "OnClickTab");
+        });
+    }
 }

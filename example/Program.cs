@@ -21,6 +21,7 @@ public static partial class Program
         screens["cardinfo"] = CardInfoScreen;
         screens["kuafugroup"] = KuaFuGroupScreen;
         screens["awarddesc"] = AwardDescScreen;
+        screens["bag"] = BagScreen;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");

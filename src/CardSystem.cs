@@ -3,7 +3,7 @@ using BattleLogic;
 
 /// <summary>
 /// The own player's cards and lineups, as the server sends them (3, 301): "cards", a list of card strings,
-/// and "groups", each lineup's dictionary by its number.
+/// "groups", each lineup's dictionary by its number, and "material", the material cards' strings.
 /// </summary>
 public class CardSystem
 {
@@ -11,6 +11,7 @@ public class CardSystem
 
 	public Dictionary<int, CardModel> DicOwnCards = new Dictionary<int, CardModel>();
 	public List<CardGroupModel> OwnCardLists = new List<CardGroupModel>();
+	public List<CardModel> MaterialCards = new List<CardModel>();
 
 	public static CardSystem GetInstance()
 	{
@@ -45,6 +46,14 @@ public class CardSystem
 			if (cm != null)
 			{
 				DicOwnCards[cm.pcId] = cm;
+			}
+		}
+		MaterialCards.Clear();
+		if (rst.ContainsKey("material"))
+		{
+			foreach (object netString in rst["material"] as List<object>)
+			{
+				MaterialCards.Add(new CardModel().InitPlayerCardWithNetString(netString.ToString(), CardFaction.Red));
 			}
 		}
 		OwnCardLists.Clear();

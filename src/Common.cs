@@ -80,6 +80,11 @@ public class Common
 		get { return (int)(Time.realtimeSinceStartup * 1000f); }
 	}
 
+	public static int GetMaxRebirthTimes()
+	{
+		return int.Parse(ConfigSystem.GetInstance().GetParamByKey("max_rebirth_times"));
+	}
+
 	public static int GetMaxActiveSkillLv()
 	{
 		return int.Parse(ConfigSystem.GetInstance().GetParamByKey("max_active_skill_lv"));

@@ -22,9 +22,10 @@ public class LevelOpenSystem
 	}
 
 	/// <summary>
-	/// Whether the player's level opens the feature; when not, showTip says at which level it opens.
+	/// Whether the player's level opens the feature; when not, showTip says so (with the level when
+	/// showLevel is set) and onClosed is called.
 	/// </summary>
-	public static bool needOpenByLv(int id, bool showTip)
+	public static bool needOpenByLv(int id, bool showTip, CallBackVoid onClosed = null, bool showLevel = true)
 	{
 		if (RoleData.Own().Lv >= openLv(id))
 		{
@@ -32,7 +33,12 @@ public class LevelOpenSystem
 		}
 		if (showTip)
 		{
-			AlertManager.ShowMini(Strings.SystemNotOpen.Replace("#", Entry(id)["name"].ToString()) + Strings.OpenAtLevel.Replace("#", openLv(id).ToString()));
+			string tip = Strings.SystemNotOpen.Replace("#", Entry(id)["name"].ToString());
+			AlertManager.ShowMini(showLevel ? tip + Strings.OpenAtLevel.Replace("#", openLv(id).ToString()) : tip);
+		}
+		if (onClosed != null)
+		{
+			onClosed();
 		}
 		return false;
 	}

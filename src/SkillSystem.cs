@@ -6,6 +6,11 @@ using UnityEngine;
 /// </summary>
 public class SkillSystem
 {
+	/// <summary>
+	/// Text colours: the closing tag, then white, green and red.
+	/// </summary>
+	public static readonly string[] kColors = { "[-]", "[ffffff]", "[00ff00]", "[ff0000]" };
+
 	static SkillSystem _instance = null;
 
 	public static SkillSystem GetInstance()

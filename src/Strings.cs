@@ -69,5 +69,20 @@ public static class Strings
 	public const string Finish = "Done";
 	public const string KuafuChCards = "Choose again";
 	public static readonly string[] KuaFuGroupNames = { "Left army", "Centre army", "Right army" };
+	public static readonly string[] BagTitle = { "Props", "Tactic kits", "Fragments", "Generals" };
+	public static readonly string[] MaterialCardName = { "Phoenix token", "Phoenix token *", "Phoenix token **" };
+	public static readonly string[] MaterialCardDescribe = { "Used for a first rebirth.", "Used for a second rebirth.", "Used for a third rebirth." };
+	public const string NowPage = "Page #/@";
+	public const string LimitBagCount = "Generals #/@";
+	public const string goToMelt = "Melt cards";
+	public const string NoPropNow = "No props yet";
+	public const string NoJinNangNow = "No tactic kits yet";
+	public const string NoDebrisNow = "No fragments yet";
+	public const string NoCardsNow = "No generals yet";
+	public const string Force = "Force #";
+	public const string Intell = "Intelligence #";
+	public const string Hp = "Health #";
+	public const string Fight = "Power #";
+	public const string Use = "Use";
 	public const string staticDownloadPleaseWait = "Downloading, please wait...";
 }

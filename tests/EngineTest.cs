@@ -16,6 +16,7 @@ public abstract class EngineTest : IDisposable
         string dir = Path.Combine(Path.GetTempPath(), "card-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
         EngineHost.Reset();
+        SceneManager.GetInstance().CurSceneCmd = Scenes.Main;
         Console.SetOut(log);
     }
 

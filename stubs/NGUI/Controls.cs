@@ -127,3 +127,9 @@ public class UIButtonMessage : MonoBehaviour
             target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }
+
+/// <summary>A panel the player can drag; ResetPosition scrolls it back to its start.</summary>
+public class UIDraggablePanel : MonoBehaviour
+{
+    public void ResetPosition() { transform.localPosition = Vector3.zero; }
+}
