@@ -310,6 +310,7 @@ public class BagCtrl : MonoBehaviour
         if (isChecked)
         {
             curOptionsIndex = 3;
+            currentType = BagItemType.OwnCards;
             // Clears only the list of reused rows; the objects themselves are destroyed by
             // ClearAllOldContents in RefreshAllOwnCards, so YieldChange must make new ones.
             if (_existItems != null)
