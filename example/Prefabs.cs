@@ -146,6 +146,7 @@ public static class Prefabs
 
     public static void CardInfo()
     {
+        EngineHost.Prefab<LoadSimpleCard>("ScenePrefabs/Card/SimpleCard", 1, c => c.gameObject.AddComponent<BoxCollider>());
         EngineHost.Prefab<RedPointDialogCtrl>("ScenePrefabs/Common/RedPoint");
         EngineHost.Prefab<HeadFrameBehaviour>("ScenePrefabs/Common/HeadFrame");
         EngineHost.Prefab<CardInfoBehaviour>("ScenePrefabs/CardInfo/CardInfoNew", 7, c =>
@@ -234,10 +235,7 @@ public static class Prefabs
         var cost = new GameObject("CostCur");
         cost.AddComponent<UILabel>();
         cost.transform.parent = panel.transform;
-        var container = new GameObject("SlideCardsContainer");
-        container.transform.parent = panel.transform;
-        EngineHost.Fill(container, typeof(CardsSlideBarRefresh));
-        container.GetComponent<CardsSlideBarRefresh>().slideCards.AddComponent<SlideCards>();
+        CardBar(panel);
         var prefab = EngineHost.Prefab<KuaFucardGroupEditCtrl>("ScenePrefabs/KuaFu/KuaFuCardGroupEdit", 5, c =>
         {
             c.addZLEffect.AddComponent<EffectController>();
@@ -249,7 +247,11 @@ public static class Prefabs
             load.CardPrefab = (GameObject)Resources.Load("ScenePrefabs/Card/Card");
             load.TeamBonusgrid.AddComponent<UIGrid>();
             load.name = "KuaFuCardGroup";
-            for (int i = 0; i < 5; i++) load.slotCtrls[i].openLv = i * 10;
+            for (int i = 0; i < 5; i++)
+            {
+                load.slotCtrls[i].openLv = i * 10;
+                load.slotCtrls[i].slotIndex = i;
+            }
             Button(c.gameObject, "BtnReChooseCards", "OnClickReChooseCards");
         });
         var editor = (GameObject)Object.Instantiate(prefab.gameObject);
@@ -260,7 +262,6 @@ public static class Prefabs
 
     public static void Bag()
     {
-        EngineHost.Prefab<LoadSimpleCard>("ScenePrefabs/Card/SimpleCard", 1, c => c.gameObject.AddComponent<BoxCollider>());
         EngineHost.Prefab<BagItemCtrl>("ScenePrefabs/TipsBag/Bag_Item", 3, c => Button(c.gameObject, "BtnUse", "OnClickUse"));
         EngineHost.Prefab<BagItem_OwnCardsCtrl>("ScenePrefabs/TipsBag/BagItem_OwnCards");
         EngineHost.Prefab<BagCtrl>("ScenePrefabs/TipsBag/Bag", 4, c =>
@@ -280,5 +281,35 @@ public static class Prefabs
             Under(c.benMeltLabel.gameObject, Button(c.gameObject, "BtnMelt", "OnClickMeltCards"));
             Button(c.gameObject, "BtnTab", "OnClickTab");
         });
+    }
+
+    /// <summary>The card bar at the bottom of the card screens, under the panel.</summary>
+    public static CardsSlideBarRefresh CardBar(GameObject panel)
+    {
+        var container = new GameObject("SlideCardsContainer");
+        container.transform.parent = panel.transform;
+        return (CardsSlideBarRefresh)EngineHost.Fill(container, typeof(CardsSlideBarRefresh));
+    }
+
+    public static void CardBars()
+    {
+        EngineHost.Prefab("ScenePrefabs/CardEnhance/SlideArea", () => new GameObject("SlideArea", typeof(SlideCards), typeof(UICenterOnChild)));
+        EngineHost.Prefab<MeltSlideBarRefresh>("ScenePrefabs/CardEnhance/MeltSlideContaner", 4, c =>
+        {
+            c.SlideAreaPrefab = (GameObject)Resources.Load("ScenePrefabs/CardEnhance/SlideArea");
+            Clicks(c.BtnSelectAll.gameObject, "OnClickSelectAll");
+            c.BtnSelectAll.GetComponent<UIButtonMessage>().target = c.gameObject;
+            Under(c.chooseAllbtn.gameObject, c.BtnSelectAll.gameObject);
+            Button(c.gameObject, "BtnMelt", "OnBtnClickMelt");
+        });
+        EngineHost.Prefab<KuaFu_SelectCardsCtrl>("ScenePrefabs/KuaFu/KuaFu_SelectCards", 1, c =>
+        {
+            c.SlideAreaPrefab = (GameObject)Resources.Load("ScenePrefabs/CardEnhance/SlideArea");
+            EngineHost.Fill(c.slideCardsContainer, typeof(CardsSlideBarRefresh));
+            Button(c.gameObject, "BtnShortCut", "OnClickShortCutChoose");
+            Button(c.gameObject, "BtnPreview", "OnClickPreview");
+            Button(c.gameObject, "BtnCreate", "OnClickCreateCardGroup");
+        });
+        EngineHost.Prefab<KF_choosedCardsPreviewCtrl>("ScenePrefabs/KuaFu/KF_choosedCardsPreview");
     }
 }

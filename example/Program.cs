@@ -22,6 +22,8 @@ public static partial class Program
         screens["kuafugroup"] = KuaFuGroupScreen;
         screens["awarddesc"] = AwardDescScreen;
         screens["bag"] = BagScreen;
+        screens["melt"] = MeltScreen;
+        screens["choosecards"] = ChooseCardsScreen;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");

@@ -8,4 +8,9 @@ public class CardEnhanceOptionBehavior : MonoBehaviour
 {
 	public static OptionTag optionTag = OptionTag.None;
 	public static OptionTag optionTag_copyForMark = OptionTag.None;
+
+	/// <summary>
+	/// Cards kept out of melting, set by the endless maze screen.
+	/// </summary>
+	public static System.Collections.Generic.List<CardModel> MeltExceptEndLessList = null;
 }

@@ -88,6 +88,37 @@ public class CardSystem
 		CurrentCardList.jinnangs[slot] = jinnangId;
 	}
 
+	public List<CardModel> GetOwnCardsExceptList(List<CardModel> exceptList)
+	{
+		return GetOwnListCards().FindAll(cm => !exceptList.Contains(cm));
+	}
+
+	/// <summary>
+	/// The leads of all the own lineups.
+	/// </summary>
+	public List<CardModel> GetCardsInAllGroup()
+	{
+		List<CardModel> result = new List<CardModel>();
+		foreach (CardGroupModel group in OwnCardLists)
+		{
+			result.AddRange(group.GetCardModelListWithoutNull());
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// The deputies of all the own lineups.
+	/// </summary>
+	public List<CardModel> GetAllFuJiangsInAllGroup()
+	{
+		List<CardModel> result = new List<CardModel>();
+		foreach (CardGroupModel group in OwnCardLists)
+		{
+			result.AddRange(group.dicFujiangs.Keys);
+		}
+		return result;
+	}
+
 	public List<CardModel> GetOwnListCards()
 	{
 		return new List<CardModel>(DicOwnCards.Values);

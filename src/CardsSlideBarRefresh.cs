@@ -2,20 +2,17 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Fills the card bar with a list of cards, one card each, side by side.
+/// The container of the card bar at the bottom ("CardsSlideBar", a SlideCards): fills the bar with a
+/// list of cards.
 /// </summary>
 public class CardsSlideBarRefresh : MonoBehaviour
 {
-	public GameObject slideCards;
-	public float interX = 200f;
+	public SlideCards CardsSlideBar;
 
-	public void ReLoad(List<CardModel> cards)
+	public void ReLoad(List<CardModel> cards, SlideCards.OnFinishedCreateOneCard cb = null)
 	{
-		Common.ClearAllOldContents(slideCards.transform, true);
-		for (int i = 0; i < cards.Count; i++)
-		{
-			LoadCard.ShowCard(null, cards[i], slideCards, new Vector3(interX * i, 0f, 0f), 1f, 0);
-		}
+		CardsSlideBar.onFinishedCreateOneCard = cb;
+		CardsSlideBar.allCards = cards == null ? null : new List<CardModel>(cards);
 		SlideCards.JudgeAndRefreshCardsInfoList();
 	}
 }

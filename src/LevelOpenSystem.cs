@@ -25,7 +25,7 @@ public class LevelOpenSystem
 	/// Whether the player's level opens the feature; when not, showTip says so (with the level when
 	/// showLevel is set) and onClosed is called.
 	/// </summary>
-	public static bool needOpenByLv(int id, bool showTip, CallBackVoid onClosed = null, bool showLevel = true)
+	public static bool needOpenByLv(int id, bool showTip = true, CallBackVoid onClosed = null, bool showLevel = true)
 	{
 		if (RoleData.Own().Lv >= openLv(id))
 		{

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using HighlightingSystem;
-using GameResource;
 
 /// <summary>
 /// Drives the melt bar: cards placed in it are summed into three reward totals and sent to the
@@ -79,6 +77,7 @@ public class MeltSlideBarRefresh : MonoBehaviour {
 		hasInit = true;
 		_btnMelt = ObjectManage.GetMarkObject("BtnMelt");
 		LoadMeltArea(null);
+		getRemoveCardInEndLessCanZhanList();
 	}
 	void ShowMeltBtn(bool isShow){
 		_btnMelt.SetActive (isShow);

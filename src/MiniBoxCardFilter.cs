@@ -29,6 +29,24 @@ public class MiniBoxCardFilter
 	public int filterValue = -1;
 	public SORTWAY sortWay = SORTWAY.Power;
 
+	GameObject _ascOwner = null;
+
+	/// <summary>
+	/// While the screen of the owner is open, the order runs from the lowest value up.
+	/// </summary>
+	public void CardAsc(GameObject owner)
+	{
+		_ascOwner = owner;
+	}
+
+	/// <summary>
+	/// The rarity filtered on, or -1 when the filter isn't on rarity.
+	/// </summary>
+	public int GetRarityFilterValue
+	{
+		get { return nowFilter == NowFilter.Rarity ? filterValue : -1; }
+	}
+
 	public static MiniBoxCardFilter GetInstance()
 	{
 		if (_instance == null)
@@ -61,6 +79,10 @@ public class MiniBoxCardFilter
 				break;
 		}
 		CardOrder.GetCardListByDifferentValue(cards, sortWay);
+		if (_ascOwner != null)
+		{
+			cards.Reverse();
+		}
 		if (onFilterResult != null)
 		{
 			onFilterResult(cards, nowFilter.ToString(), nowFilter);

@@ -5,8 +5,12 @@ using UnityEngine;
 /// </summary>
 public class ResortCardList : MonoBehaviour
 {
-	public static ResortCardList ShowCardFilter(Transform anchor, Vector3 pos, float scale, string layer)
+	public static ResortCardList ShowCardFilter(Transform anchor, Vector3 pos, float scale, string layer, bool resetFilter = false)
 	{
+		if (resetFilter)
+		{
+			MiniBoxCardFilter.GetInstance().nowFilter = MiniBoxCardFilter.NowFilter.None;
+		}
 		GameObject go = Common.InstantiateUnder("ScenePrefabs/CardFilter/ResortCardList", anchor, 0);
 		go.transform.localPosition = pos;
 		go.transform.localScale = Vector3.one * scale;

@@ -11,6 +11,25 @@ public class ShiLiCardSystem
 	public Dictionary<int, ShiliGroupModel> dicShiliGroups = new Dictionary<int, ShiliGroupModel>();
 	public Dictionary<int, YuanJunData> dicYuanjunToMe = new Dictionary<int, YuanJunData>();
 
+	/// <summary>
+	/// The own cards lent to other players as reinforcements, by pcId.
+	/// </summary>
+	public Dictionary<int, YuanJunData> GetYuanJunOtherDic = new Dictionary<int, YuanJunData>();
+
+	/// <summary>
+	/// Every card of the faction lineups, leads and deputies of both lineups.
+	/// </summary>
+	public List<CardModel> GetAllOwnGroupCards()
+	{
+		List<CardModel> result = new List<CardModel>();
+		foreach (ShiliGroupModel group in dicShiliGroups.Values)
+		{
+			result.AddRange(group.groupNormal.GetCardModelListWithFujiang());
+			result.AddRange(group.groupYuanjun.GetCardModelListWithFujiang());
+		}
+		return result;
+	}
+
 	public bool isYuanjunToMeExpired(int pcId)
 	{
 		return TimeSystem.GetInstance().RemainTime(dicYuanjunToMe[pcId].endTime) <= 0;

@@ -84,5 +84,24 @@ public static class Strings
 	public const string Hp = "Health #";
 	public const string Fight = "Power #";
 	public const string Use = "Use";
+	public static readonly string[] FenJieTip = { "Melting gives", "Soul", "Purple soul", "Copper" };
+	public const string ChooseAll = "Select all";
+	public const string UnChooseAll = "Unselect all";
+	public const string MeltTip = "Drag cards here to melt them";
+	public const string MeltTipFliter = "Choose a rarity before selecting all";
+	public const string DragCardToMelt = "Drag a card into the bar first";
+	public const string HasHighRarityCard = "Rare cards are among them!";
+	public const string ConfirmMelt = "Melt these cards?";
+	public const string getviolesoul = "Gained $ Soul, # purple soul and @ copper";
+	public const string KF_CC_Preview = "Preview";
+	public const string KF_ChooseCardTitle = "Choose # generals";
+	public const string KF_ChoosedAreaFull = "The deck is full";
+	public const string KF_HasChooesdCardsCount = "Chosen: #";
+	public const string KF_ShortCutCC = "Quick pick";
+	public const string KF_UnShortCutCC = "Undo pick";
+	public const string KuaFuBiSaiKaZu = "Tournament deck";
+	public const string KuaFuChooseCardTip = "Drag generals up to choose them";
+	public const string KuaFu_NoChoosedCards = "No generals chosen";
+	public const string KuaFu_TipChooseCard = "Choose # generals first";
 	public const string staticDownloadPleaseWait = "Downloading, please wait...";
 }

@@ -133,3 +133,16 @@ public class UIDraggablePanel : MonoBehaviour
 {
     public void ResetPosition() { transform.localPosition = Vector3.zero; }
 }
+
+/// <summary>Centres its scroll view on the child nearest its middle.</summary>
+public class UICenterOnChild : MonoBehaviour
+{
+    public void Recenter()
+    {
+        if (transform.childCount == 0) return;
+        Transform nearest = transform.GetChild(0);
+        foreach (Transform child in transform)
+            if (Mathf.Abs(child.localPosition.x) < Mathf.Abs(nearest.localPosition.x)) nearest = child;
+        transform.localPosition = -nearest.localPosition;
+    }
+}
