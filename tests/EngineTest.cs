@@ -17,6 +17,8 @@ public abstract class EngineTest : IDisposable
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
         EngineHost.Reset();
         SceneManager.GetInstance().CurSceneCmd = Scenes.Main;
+        MiniBoxCardFilter.onBeforFilterResult = null;
+        MiniBoxCardFilter.onFilterResult = null;
         Console.SetOut(log);
     }
 
