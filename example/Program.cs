@@ -24,6 +24,7 @@ public static partial class Program
         screens["bag"] = BagScreen;
         screens["melt"] = MeltScreen;
         screens["choosecards"] = ChooseCardsScreen;
+        screens["battle"] = BattleScreen;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");

@@ -111,4 +111,12 @@ public class SkillSystem
 		all.AddRange(selfAffects);
 		return all.Count == 0 ? sb.Description : sb.Description.Replace("#", all[0].value.ToString());
 	}
+
+	/// <summary>
+	/// The value an affect applies at its skill's level.
+	/// </summary>
+	public static float CalculateAffectValue(NewSkillAffect affect)
+	{
+		return affect.value;
+	}
 }
