@@ -312,4 +312,66 @@ public static class Prefabs
         });
         EngineHost.Prefab<KF_choosedCardsPreviewCtrl>("ScenePrefabs/KuaFu/KF_choosedCardsPreview");
     }
+
+    /// <summary>A button child for each OnClick method of the component, sending it to the component's object.</summary>
+    public static void Buttons(Component c)
+    {
+        foreach (var m in c.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+            if (m.Name.StartsWith("OnClick") && m.GetParameters().Length == 0) Button(c.gameObject, "Btn" + m.Name.Substring(7), m.Name);
+    }
+
+    public static void KuaFu()
+    {
+        EngineHost.Prefab<VipLvCtrl>("ScenePrefabs/Common/VipLv");
+        EngineHost.Prefab<KuaFuMainCtrl>("ScenePrefabs/KuaFu/KuaFuMain", 4, c =>
+        {
+            c.bg.AddComponent<UITexture>();
+            c.contentAnchor = new GameObject("contentAnchor").transform;
+            c.contentAnchor.parent = c.transform;
+            c.optionItemCtrls = new List<KuaFuOptionBtnItemCtrl>();
+            KFCurrCheckType[] types = { KFCurrCheckType.ShouYe, KFCurrCheckType.GuiZe, KFCurrCheckType.XiangQing, KFCurrCheckType.SaiCheng };
+            for (int i = 0; i < 4; i++)
+            {
+                var item = new GameObject("option" + i);
+                item.transform.parent = c.transform;
+                var ctrl = (KuaFuOptionBtnItemCtrl)EngineHost.Fill(item, typeof(KuaFuOptionBtnItemCtrl), 1, 1);
+                ctrl.parentCtrl = None(ctrl.parentCtrl);
+                ctrl.parentCtrl = c;
+                ctrl.type = types[i];
+                ctrl.titleLabel = c.optionBtnTitles[i];
+                Checkbox(item.AddComponent<UICheckbox>(), item, "OnClickThisItem", c.transform);
+                c.optionItemCtrls.Add(ctrl);
+            }
+        });
+        EngineHost.Prefab<KuaFu_ShouYeCtrl>("ScenePrefabs/KuaFu/KuaFu_ShouYe", 7, c =>
+        {
+            foreach (UICheckbox box in c.optionProgress) box.radioButtonRoot = c.transform;
+        });
+        EngineHost.Prefab<KuaFu_SYBaoMinCtrl>("ScenePrefabs/KuaFu/KuaFu_SYBaoMing", 1, c => { c.titleTxt.AddComponent<UITexture>(); Buttons(c); });
+        EngineHost.Prefab<KuaFu_SYTiaoZhengCtrl>("ScenePrefabs/KuaFu/KuaFu_SYTiaoZheng", 1, Buttons);
+        EngineHost.Prefab<KuaFu_SYJingPaiCtrl>("ScenePrefabs/KuaFu/KuaFu_SYJingPai", 1, c => { c.titleTxt.AddComponent<UITexture>(); Buttons(c); });
+        EngineHost.Prefab<KuaFu_SYWaitingFightCtrl>("ScenePrefabs/KuaFu/KuaFu_SYWaitingFight", 1, c =>
+        {
+            c.titleTxt_P.AddComponent<UITexture>();
+            c.titleTxt_V.AddComponent<UITexture>();
+            Under(c.titleTxt_P, c.contentForPlayer);
+            Under(c.titleTxt_V, c.contentForViewer);
+            Buttons(c);
+        });
+        EngineHost.Prefab<KuaFu_SYFightingCtrl>("ScenePrefabs/KuaFu/KuaFu_SYFighting", 1, Buttons);
+        EngineHost.Prefab<KuaFuSy_ServerItemCtrl>("ScenePrefabs/KuaFu/KuaFuSy_ServerItem");
+        EngineHost.Prefab<KuaFu_GuiZeCtrl>("ScenePrefabs/KuaFu/KuaFu_GuiZe", 1, c => c.titleTxt.AddComponent<UITexture>());
+        EngineHost.Prefab<KF_CanSaiXiangQingCtrl>("ScenePrefabs/KuaFu/KuaFu_CanSaiXiangQingView", 1, Buttons);
+        EngineHost.Prefab<CanSaiXiangQingBigItemCtrl>("ScenePrefabs/KuaFu/KuaFu_CanSaiXiangQingItem");
+        EngineHost.Prefab<kuafu_playerItemCtrl>("ScenePrefabs/KuaFu/kuaFu_PlayerItem", 1, c =>
+        {
+            c.people.AddComponent<UITexture>();
+            foreach (Component part in new Component[] { c.lv, c.name }) Under(part.gameObject, c.content);
+            Under(c.people, c.content);
+            Under(c.vipAnchor, c.content);
+        });
+        EngineHost.Prefab<KF_JingPaiDescCtrl>("ScenePrefabs/KuaFu/KF_JingPaiDesc", 1, Buttons);
+        EngineHost.Prefab<KF_JingPaiItemCtrl>("ScenePrefabs/KuaFu/KF_JingPaiItem");
+        EngineHost.Prefab<KuaFuFaceCtrl>("ScenePrefabs/KuaFu/KuaFuFace", 1, c => c.gameObject.AddComponent<BoxCollider>());
+    }
 }

@@ -25,6 +25,7 @@ public static partial class Program
         screens["melt"] = MeltScreen;
         screens["choosecards"] = ChooseCardsScreen;
         screens["battle"] = BattleScreen;
+        screens["kuafu"] = KuaFuScreen;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");
