@@ -374,4 +374,34 @@ public static class Prefabs
         EngineHost.Prefab<KF_JingPaiItemCtrl>("ScenePrefabs/KuaFu/KF_JingPaiItem");
         EngineHost.Prefab<KuaFuFaceCtrl>("ScenePrefabs/KuaFu/KuaFuFace", 1, c => c.gameObject.AddComponent<BoxCollider>());
     }
+
+    public static void KuaFu2()
+    {
+        EngineHost.Prefab<KuaFu_FenzuCtrl>("ScenePrefabs/KuaFu/KuaFu_Fenzu", 1, Buttons);
+        EngineHost.Prefab<KuaFu_FenzuItemCtrl>("ScenePrefabs/KuaFu/KuaFu_FenzuItem", 1, c => Under(c.btnLabel.gameObject, c.btnGo));
+        EngineHost.Prefab<KuaFu_JingCaiShouYi>("ScenePrefabs/KuaFu/KuaFu_JingCaiShouYi", 1, Buttons);
+        EngineHost.Prefab<KuaFu_JingCaiShouYiItemCtrl>("ScenePrefabs/KuaFu/KuaFu_JingCaiShouYiItem");
+        EngineHost.Prefab<KuaFu_CaiQuanCtrl>("ScenePrefabs/KuaFu/KuaFu_CaiQuan");
+        EngineHost.Prefab<KuaFu_GetCaiQuanDialogCtrl>("ScenePrefabs/KuaFu/KuaFu_GetCaiQuanDialog");
+        EngineHost.Prefab<KuaFu_HuoJiangMianDanCtrl>("ScenePrefabs/KuaFu/KuaFu_HuoJiangMingDan", 1, Buttons);
+        EngineHost.Prefab<KuaFu_HuoJiangMianDanItemCtrl>("ScenePrefabs/KuaFu/KuaFu_HuoJiangMingDanItem");
+        EngineHost.Prefab<KuaFu_KaiZhanCtrl>("ScenePrefabs/KuaFu/KuaFu_KaiZhan", 1, c =>
+        {
+            GameObject[] anchors = { c.anchor1, c.anchor2, c.anchor3 };
+            for (int i = 0; i < 3; i++)
+            {
+                anchors[i].name = "Anchor" + (i + 1);
+                anchors[i].AddComponent<UIPanel>();
+                Under(anchors[i], c.right);
+            }
+            Buttons(c);
+        });
+        EngineHost.Prefab<KuaFu_KaiZhanItemCtrl>("ScenePrefabs/KuaFu/kuaFu_KaiZhanItem", 1, c =>
+        {
+            c.person.AddComponent<UITexture>();
+            Buttons(c);
+        });
+        EngineHost.Prefab<KuaFu_KaiZhanCardItemCtrl>("ScenePrefabs/KuaFu/kuafu_kaiZhanCardItem");
+        EngineHost.Prefab<MoDiFyGroupNameCtrl>("ScenePrefabs/cardEdit/ModiFyGroupName", 1, Buttons);
+    }
 }

@@ -26,6 +26,7 @@ public static partial class Program
         screens["choosecards"] = ChooseCardsScreen;
         screens["battle"] = BattleScreen;
         screens["kuafu"] = KuaFuScreen;
+        screens["kuafu2"] = KuaFu2Screen;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");

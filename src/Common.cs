@@ -73,6 +73,36 @@ public class Common
 	}
 
 	/// <summary>
+	/// The length of a text where a letter, digit or other ASCII sign counts half and any other
+	/// character one: "Army" is 2, a name of eight Chinese characters 8.
+	/// </summary>
+	public static float GetLengthDistinguishEnglish(string text)
+	{
+		float length = 0f;
+		foreach (char c in text)
+		{
+			length += c < 128 ? 0.5f : 1f;
+		}
+		return length;
+	}
+
+	/// <summary>
+	/// Replaces the signs the server's strings are split on (';', ',', '#', '%', '|') with '_'.
+	/// </summary>
+	public static string ReplaceSpecialChars(string text)
+	{
+		return System.Text.RegularExpressions.Regex.Replace(text, "[;,#%|]", "_");
+	}
+
+	/// <summary>
+	/// Takes out line breaks and other control characters.
+	/// </summary>
+	public static string ChangeOffString(string text)
+	{
+		return System.Text.RegularExpressions.Regex.Replace(text, @"\p{C}", string.Empty);
+	}
+
+	/// <summary>
 	/// Milliseconds of game time.
 	/// </summary>
 	public static int Tick

@@ -127,5 +127,12 @@ public static class Strings
 	public const string LastArenaRank = "Last arena rank: #";
 	public const string fight = "Fight";
 	public const string wanjia = "Player";
+	public const string JingCai = "Bet";
+	public const string KF_GroupRank = "Rank #";
+	public const string KuaFuJingCaitip = "Bet";
+	public const string LabelCountNotCurrect = "A name takes 1 to 8 characters";
+	public const string ModiFyGroupNameSame = "A lineup already has this name";
+	public const string ModiFyGroupNameTip = "Up to 8 characters (16 letters)";
+	public const string NicknameModify = "Rename lineup";
 	public const string staticDownloadPleaseWait = "Downloading, please wait...";
 }
