@@ -381,6 +381,7 @@ public class JingjiSceneSceneCtrl : BaseSceneCtrl
         yield return 0;
 
         rankGrid.GetComponent<UIGrid>().Reposition();
+        dragCtrl.GetComponent<RefreshItemCtrl>().BeginToGetDatas();
         int _myPos = 0;
         for(int i = 0; i < allRank.Count; i++){
             // Counts rows ranked at or above the player, giving a 1-based position. For example,

@@ -7,6 +7,7 @@ public class RoleData
 	public string name = string.Empty;
 	public int Lv = 1;
 	public int vip;
+	public int totalRechargeNum;
 	public CardGroupModel otherPlayerGroup;
 
 	static RoleOwnSelfInfo _own = null;

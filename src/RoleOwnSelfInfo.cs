@@ -10,11 +10,15 @@ public class RoleOwnSelfInfo : RoleData
 	public int Soul;
 	public int violesoul;
 	public int Baoshi;
+	public int Shengwang;
+	public int jingji_count;
+	public string vipPackageRp = string.Empty;
 	public Dictionary<int, TipBagData> dicTipBagsAll = new Dictionary<int, TipBagData>();
 
 	/// <summary>
 	/// Takes the values the reply holds: id, name, lv, vip, tongqian, yuanbao, soul, violesoul, baoshi,
-	/// tipbags as "id,count,id,count...", and resources as "type,id,count" triples. Keys it lacks keep their value.
+	/// shengwang, total_recharge, jingji_count,
+	/// vip_package_rp (a flag a level, ';' between), tipbags as "id,count,id,count...", and resources as "type,id,count" triples. Keys it lacks keep their value.
 	/// </summary>
 	public void LoadPlayInfo(Dictionary<string, object> rst)
 	{
@@ -27,6 +31,10 @@ public class RoleOwnSelfInfo : RoleData
 		Soul = Read(rst, "soul", Soul);
 		violesoul = Read(rst, "violesoul", violesoul);
 		Baoshi = Read(rst, "baoshi", Baoshi);
+		Shengwang = Read(rst, "shengwang", Shengwang);
+		totalRechargeNum = Read(rst, "total_recharge", totalRechargeNum);
+		jingji_count = Read(rst, "jingji_count", jingji_count);
+		vipPackageRp = rst.ContainsKey("vip_package_rp") ? rst["vip_package_rp"].ToString() : vipPackageRp;
 		if (rst.ContainsKey("resources"))
 		{
 			_resources.Clear();
@@ -93,6 +101,8 @@ public class RoleOwnSelfInfo : RoleData
 				return violesoul;
 			case AwardType.Baoshi:
 				return Baoshi;
+			case AwardType.Shengwang:
+				return Shengwang;
 			case AwardType.Jinnang:
 				return dicTipBagsAll.ContainsKey(id) ? dicTipBagsAll[id].num : 0;
 		}

@@ -14,5 +14,6 @@ public enum Scenes
 	KuaFumain,
 	KuaFuChooseCards,
 	KuaFuFenzu,
-	KuaFuBeginbattle
+	KuaFuBeginbattle,
+	Shop
 }

@@ -134,5 +134,22 @@ public static class Strings
 	public const string ModiFyGroupNameSame = "A lineup already has this name";
 	public const string ModiFyGroupNameTip = "Up to 8 characters (16 letters)";
 	public const string NicknameModify = "Rename lineup";
+	public static readonly string[] JingJiTitle = { "Ranking", "Exchange", "Guard" };
+	public const string jingJirefreshTime = "Challenges refresh at 22:00";
+	public const string TimeToSettlement = "Rewards at #";
+	public const string LeftCount = "Challenges left: #";
+	public const string HonorablePrivalege = "Privileges";
+	public const string PrivalegeGift = "Gift pack";
+	public const string NeedToAccumulate = "Recharge still needed";
+	public const string TheOriginalPrice = "Was";
+	public const string Buy = "Buy";
+	public const string HasBuy = "Bought";
+	public const string CurrentLv = "Now";
+	public const string AgainRechrge = "Recharge";
+	public const string LevelUpTo = "to reach";
+	public const string Recharge = "Recharge";
+	public const string PurchaseSuccess = "Bought!";
+	public const string vipPrivilegeIsBuy = "This gift pack is already bought";
+	public const string vipPrivilegePackageError = "This gift pack needs VIP #";
 	public const string staticDownloadPleaseWait = "Downloading, please wait...";
 }

@@ -19,4 +19,14 @@ public class VipLvCtrl : MonoBehaviour
 		vip.vipLabel.text = "VIP" + vipLevel;
 		return vip;
 	}
+
+	/// <summary>
+	/// The badge of the dialogs: a level past the last shows nothing.
+	/// </summary>
+	public static VipLvCtrl ShowVip2(Transform anchor, int addDepth, bool isBig, int vipLevel, string layer = "Default")
+	{
+		VipLvCtrl vip = ShowVip(anchor, addDepth, isBig, vipLevel, layer);
+		vip.gameObject.SetActive(vipLevel <= int.Parse(ConfigSystem.GetInstance().GetParamByKey("vipCount")));
+		return vip;
+	}
 }

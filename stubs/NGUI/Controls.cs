@@ -146,3 +146,29 @@ public class UICenterOnChild : MonoBehaviour
         transform.localPosition = -nearest.localPosition;
     }
 }
+
+/// <summary>Springs a panel's position to a target over the following frames.</summary>
+public class SpringPanel : MonoBehaviour
+{
+    public Vector3 target;
+    public float strength = 10f;
+
+    void Update()
+    {
+        transform.localPosition = Vector3.Lerp(transform.localPosition, target, Time.deltaTime * strength);
+        if (Vector3.Distance(transform.localPosition, target) < 0.01f)
+        {
+            transform.localPosition = target;
+            enabled = false;
+        }
+    }
+
+    public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
+    {
+        SpringPanel sp = go.GetComponent<SpringPanel>() ?? go.AddComponent<SpringPanel>();
+        sp.target = pos;
+        sp.strength = strength;
+        sp.enabled = true;
+        return sp;
+    }
+}

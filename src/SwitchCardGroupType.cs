@@ -1,0 +1,7 @@
+/// <summary>
+/// What switching the current lineup is for.
+/// </summary>
+public enum SwitchCardGroupType
+{
+	None
+}
