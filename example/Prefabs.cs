@@ -147,6 +147,7 @@ public static class Prefabs
     public static void CardInfo()
     {
         EngineHost.Prefab<LoadSimpleCard>("ScenePrefabs/Card/SimpleCard", 1, c => c.gameObject.AddComponent<BoxCollider>());
+        EngineHost.Prefab<VipLvCtrl>("ScenePrefabs/Common/VipLv");
         EngineHost.Prefab<RedPointDialogCtrl>("ScenePrefabs/Common/RedPoint");
         EngineHost.Prefab<HeadFrameBehaviour>("ScenePrefabs/Common/HeadFrame");
         EngineHost.Prefab<CardInfoBehaviour>("ScenePrefabs/CardInfo/CardInfoNew", 7, c =>
@@ -322,7 +323,6 @@ public static class Prefabs
 
     public static void KuaFu()
     {
-        EngineHost.Prefab<VipLvCtrl>("ScenePrefabs/Common/VipLv");
         EngineHost.Prefab<KuaFuMainCtrl>("ScenePrefabs/KuaFu/KuaFuMain", 4, c =>
         {
             c.bg.AddComponent<UITexture>();
@@ -403,5 +403,54 @@ public static class Prefabs
         });
         EngineHost.Prefab<KuaFu_KaiZhanCardItemCtrl>("ScenePrefabs/KuaFu/kuafu_kaiZhanCardItem");
         EngineHost.Prefab<MoDiFyGroupNameCtrl>("ScenePrefabs/cardEdit/ModiFyGroupName", 1, Buttons);
+    }
+
+    public static void Arena()
+    {
+        EngineHost.Prefab<JingjiItemCtrl>("ScenePrefabs/Arena/JingjiItem");
+        EngineHost.Prefab<JingJiRankItemCardsCtrl>("ScenePrefabs/Arena/JingJiRankItemCards");
+        EngineHost.Prefab<SwitchCardGroupCtrl>("ScenePrefabs/cardEdit/SwitchCardGroup");
+        EngineHost.Prefab<GuardCardCtrl>("ScenePrefabs/Arena/GuardCard");
+        EngineHost.Prefab<DuiHuanCtrl>("ScenePrefabs/Arena/DuiHuan");
+        EngineHost.Prefab<JingjiSceneSceneCtrl>("ScenePrefabs/Arena/JingjiScene", 3, c =>
+        {
+            EngineHost.Fill(c.gameObject, typeof(JingjiSceneUIView), 3);
+            c.gameObject.AddComponent<JingjiSceneUIModel>();
+            string[] tabs = { "OnCheckRank", "OnCheckExchange", "OnCheckZhenRong" };
+            for (int i = 0; i < 3; i++) Checkbox(c.options[i], c.gameObject, tabs[i], c.transform);
+            c.rankPanel.clipRange = new Vector4(0, 0, 1000, 400);
+            Under(c.dragCtrl, c.rankPanel.gameObject);
+            Under(c.rankGrid, c.dragCtrl);
+            c.dragCtrl.AddComponent<UIDraggablePanel>();
+            RefreshItemCtrl refresh = c.dragCtrl.AddComponent<RefreshItemCtrl>();
+            refresh.itemPanel = c.rankPanel;
+            refresh.itemAnchor = c.rankGrid.transform;
+            UIGrid grid = c.rankGrid.AddComponent<UIGrid>();
+            grid.arrangement = UIGrid.Arrangement.Vertical;
+            grid.cellHeight = 100;
+            Clicks(c.btnAddChallegeCount, "OnClickBuyLeiTai");
+            c.btnAddChallegeCount.GetComponent<UIButtonMessage>().target = c.gameObject;
+            Buttons(c);
+        });
+    }
+
+    public static void Vip()
+    {
+        var button = EngineHost.Prefab<VipBtnCtroller>("ScenePrefabs/Vip/VipBtn", 1, c => c.rp = None(c.rp));
+        EngineHost.Prefab<VipDialogCtrl>("ScenePrefabs/Vip/VipDialog", 1, c =>
+        {
+            VipDialogView view = (VipDialogView)EngineHost.Fill(c.gameObject, typeof(VipDialogView));
+            c.gameObject.AddComponent<VipDialogModel>();
+            c.vipBtn = button.gameObject;
+            c.currentVipBtn = None(c.currentVipBtn);
+            UIGrid grid = c.vipBtnGrid.gameObject.AddComponent<UIGrid>();
+            grid.arrangement = UIGrid.Arrangement.Vertical;
+            grid.cellHeight = 100;
+            c.vipBtnGrid.gameObject.AddComponent<UICenterOnChild>();
+            foreach (GameObject label in new[] { view.p_content, view.yuanbaoLJ, view.OldPrice, view.NewPrice }) label.AddComponent<UILabel>();
+            view.awardAnchor.AddComponent<UIGrid>();
+            Under(view.btnBuy.gameObject, Button(c.gameObject, "BtnBuy", "BuyPackage"));
+            Button(c.gameObject, "BtnRecharge", "ChongZhi");
+        });
     }
 }

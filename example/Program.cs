@@ -27,6 +27,8 @@ public static partial class Program
         screens["battle"] = BattleScreen;
         screens["kuafu"] = KuaFuScreen;
         screens["kuafu2"] = KuaFu2Screen;
+        screens["arena"] = ArenaScreen;
+        screens["vip"] = VipScreen;
         if (args.Length == 0 || !screens.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <screen>");

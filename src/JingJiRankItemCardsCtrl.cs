@@ -7,7 +7,7 @@ public class JingJiRankItemCardsCtrl : MonoBehaviour
 {
 	public GameObject cardsGrid;
 
-	public JingjiItemCtrl owner;
+	JingjiItemCtrl _owner;
 
 	public static JingJiRankItemCardsCtrl Show(Transform parent, int addDepth, string layer, bool isSimple)
 	{
@@ -21,7 +21,7 @@ public class JingJiRankItemCardsCtrl : MonoBehaviour
 	/// </summary>
 	public void RefreshUI(Transform anchor, CardGroupModel group, JingjiItemCtrl itemCtrl, UIPanel panel, CallBackVoid onDone)
 	{
-		owner = itemCtrl;
+		_owner = itemCtrl;
 		transform.parent = anchor;
 		transform.localPosition = Vector3.zero;
 		if (group != null)
