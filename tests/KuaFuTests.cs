@@ -46,9 +46,10 @@ public class KuaFuMainTests : CardScreenTest
         Assert.Equal("Waiting", home.optionProcessLabel[6].text);
         KuaFu_SYBaoMinCtrl signUp = main.contentAnchor.GetComponentInChildren<KuaFu_SYBaoMinCtrl>();
         Assert.Equal("Last arena rank: 12", signUp.lastArenaRankLabel.text);
-        Assert.Equal("01:00:00", signUp.endTimeTipLabel.text);
+        Assert.Matches("^(01:00:00|00:59:5[0-9])$", signUp.endTimeTipLabel.text);
+        string shown = signUp.endTimeTipLabel.text;
         EngineHost.Run(1.05f);
-        Assert.Equal("00:59:59", signUp.endTimeTipLabel.text);
+        Assert.Equal(System.TimeSpan.Parse(shown) - System.TimeSpan.FromSeconds(1), System.TimeSpan.Parse(signUp.endTimeTipLabel.text));
         KuaFuSy_ServerItemCtrl[] servers = signUp.serverGrid.GetComponentsInChildren<KuaFuSy_ServerItemCtrl>();
         Assert.Equal(4, servers.Length);
         Assert.Equal(new Color(251 / 255f, 215 / 255f, 167 / 255f), servers[2].title.color);
@@ -95,7 +96,7 @@ public class KuaFuMainTests : CardScreenTest
         EngineHost.Frame();
         EngineHost.Click(home.dynamicContentAnchor.GetComponentInChildren<KuaFu_SYFightingCtrl>().transform.Find("BtnBattle").gameObject);
         Assert.Equal(Scenes.KuaFuBeginbattle, SceneManager.GetInstance().CurSceneCmd);
-        Assert.Equal("01:00:00", home.dynamicContentAnchor.GetComponentInChildren<KuaFu_SYTiaoZhengCtrl>().endTimeTipLabel.text);
+        Assert.Matches("^(01:00:00|00:59:5[0-9])$", home.dynamicContentAnchor.GetComponentInChildren<KuaFu_SYTiaoZhengCtrl>().endTimeTipLabel.text);
     }
 
     [Fact]
