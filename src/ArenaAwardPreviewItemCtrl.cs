@@ -13,14 +13,9 @@ public class ArenaAwardPreviewItemCtrl : MonoBehaviour
 
 	public static ArenaAwardPreviewItemCtrl ShowItem(Transform anchor, ArenaAwardPreviewData data, int addDepth)
 	{
-		GameObject go = Instantiate(Resources.Load("ScenePrefabs/Arena/ArenaAwardPreviewItem")) as GameObject;
+		GameObject go = Common.InstantiateUnder("ScenePrefabs/Arena/ArenaAwardPreviewItem", anchor, addDepth);
 		// Named by the rank key, zero-padded, so the grid keeps the rank order.
 		go.name = "ArenaAwardPreviewItem" + data.rankNum.ToString("0000");
-		Transform trans = go.transform;
-		trans.parent = anchor;
-		trans.localPosition = Vector3.zero;
-		trans.localScale = Vector3.one;
-		Common.AddDepthOfChilds(go, addDepth);
 		ArenaAwardPreviewItemCtrl ctrl = go.GetComponent<ArenaAwardPreviewItemCtrl>();
 		ctrl.data = data;
 		ctrl.rankName.text = "[" + data.bgColor + "]" + data.rankName + "[-]";

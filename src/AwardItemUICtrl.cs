@@ -14,13 +14,10 @@ public class AwardItemUICtrl : MonoBehaviour
 
 	public static GameObject Show(AwardData data, GameObject anchor, Vector3 pos, int addDepth, float scale, bool canClick = true, string layer = "Default", AwardItemType itemType = AwardItemType.TypeDefault, bool showName = true)
 	{
-		GameObject go = Instantiate(Resources.Load("ScenePrefabs/LoginAward/AwardItem")) as GameObject;
-		Transform trans = go.transform;
-		trans.parent = anchor.transform;
-		trans.localPosition = pos;
-		trans.localScale = Vector3.one * scale;
-		Common.ChangeLayerTo(trans, layer);
-		Common.AddDepthOfChilds(go, addDepth);
+		GameObject go = Common.InstantiateUnder("ScenePrefabs/LoginAward/AwardItem", anchor.transform, addDepth);
+		go.transform.localPosition = pos;
+		go.transform.localScale = Vector3.one * scale;
+		Common.ChangeLayerTo(go.transform, layer);
 		BoxCollider box = go.GetComponent<BoxCollider>();
 		if (box != null)
 		{

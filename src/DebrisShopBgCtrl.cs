@@ -11,13 +11,10 @@ public class DebrisShopBgCtrl : MonoBehaviour
 
 	public static GameObject Show(AwardData award, Transform anchor, float scale, int addDepth, Vector3 pos, string layer)
 	{
-		GameObject go = Instantiate(Resources.Load("ScenePrefabs/Shop/DebrisShopBg")) as GameObject;
-		Transform trans = go.transform;
-		trans.parent = anchor;
-		trans.localPosition = pos;
-		trans.localScale = Vector3.one * scale;
-		Common.ChangeLayerTo(trans, layer);
-		Common.AddDepthOfChilds(go, addDepth);
+		GameObject go = Common.InstantiateUnder("ScenePrefabs/Shop/DebrisShopBg", anchor, addDepth);
+		go.transform.localPosition = pos;
+		go.transform.localScale = Vector3.one * scale;
+		Common.ChangeLayerTo(go.transform, layer);
 		DebrisShopBgCtrl ctrl = go.GetComponent<DebrisShopBgCtrl>();
 		ResourceData rd = DataService.GetResourcesData(award.type, award.id);
 		ctrl.icon.spriteName = rd == null ? string.Empty : rd.img;

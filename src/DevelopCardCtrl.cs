@@ -1,21 +1,9 @@
 using UnityEngine;
 
-/// <summary>
-/// A tab page of the card info dialog, for the card it shows.
-/// </summary>
-public class DevelopCardCtrl : MonoBehaviour
+public class DevelopCardCtrl : CardInfoTab
 {
-	public UILabel cardName;
-
-	CardInfoBehaviour _parentCtrl;
-	public CardModel cm;
-
 	public static DevelopCardCtrl ShowDevelopCard(CardInfoBehaviour parentCtrl, Transform parentTr, CardModel cm, int addDepth)
 	{
-		DevelopCardCtrl ctrl = Common.InstantiateUnder("ScenePrefabs/CardInfo/DevelopCard", parentTr, addDepth).GetComponent<DevelopCardCtrl>();
-		ctrl._parentCtrl = parentCtrl;
-		ctrl.cm = cm;
-		ctrl.cardName.text = cm.name;
-		return ctrl;
+		return Show<DevelopCardCtrl>("ScenePrefabs/CardInfo/DevelopCard", parentCtrl, parentTr, cm, addDepth);
 	}
 }

@@ -13,12 +13,8 @@ public class FinallyBoxAwardCtrl : MonoBehaviour
 
 	public static GameObject Show(List<AwardData> awards, Transform anchor, Vector3 pos, int addDepth, AwardElseDialogCtrl dialog)
 	{
-		GameObject go = Instantiate(Resources.Load("ScenePrefabs/LoginAward/FinallyBoxAward")) as GameObject;
-		Transform trans = go.transform;
-		trans.parent = anchor;
-		trans.localPosition = pos;
-		trans.localScale = Vector3.one;
-		Common.AddDepthOfChilds(go, addDepth);
+		GameObject go = Common.InstantiateUnder("ScenePrefabs/LoginAward/FinallyBoxAward", anchor, addDepth);
+		go.transform.localPosition = pos;
 		FinallyBoxAwardCtrl ctrl = go.GetComponent<FinallyBoxAwardCtrl>();
 		ctrl.awards = awards;
 		ctrl._dialog = dialog;

@@ -15,13 +15,10 @@ public class LoadCard : LoadCardBase
 
 	public static GameObject ShowCard(CardGroupModel group, CardModel cm, GameObject anchor, Vector3 pos, float scale, int addDepth, bool isNeedShowBtn = true, bool canBeClick = true, bool playEffect = false, System.Action<GameObject> onLoaded = null, bool withCollider = true, string layer = "Default")
 	{
-		GameObject go = Instantiate(Resources.Load("ScenePrefabs/Card/Card")) as GameObject;
-		Transform trans = go.transform;
-		trans.parent = anchor.transform;
-		trans.localPosition = pos;
-		trans.localScale = Vector3.one * scale;
-		Common.ChangeLayerTo(trans, layer);
-		Common.AddDepthOfChilds(go, addDepth);
+		GameObject go = Common.InstantiateUnder("ScenePrefabs/Card/Card", anchor.transform, addDepth);
+		go.transform.localPosition = pos;
+		go.transform.localScale = Vector3.one * scale;
+		Common.ChangeLayerTo(go.transform, layer);
 		BoxCollider box = go.GetComponent<BoxCollider>();
 		if (box != null)
 		{
