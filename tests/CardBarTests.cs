@@ -200,7 +200,8 @@ public class ChooseCardsTests : CardScreenTest
         Assert.Equal(Scenes.KuaFuCardGroupEdit, SceneManager.GetInstance().CurSceneCmd);
         Assert.Equal(5, KuaFuCardSystem.inst.dicChoosedCardsPool.Count);
         KF_choosedCardsPreviewCtrl.Show(new List<CardModel>());
-        Assert.Contains(GameObject.FindObjectOfType<KF_choosedCardsPreviewCtrl>().tip.text, new[] { "", "No generals chosen" });
+        KF_choosedCardsPreviewCtrl[] previews = panel.GetComponentsInChildren<KF_choosedCardsPreviewCtrl>();
+        Assert.Equal("No generals chosen", previews[previews.Length - 1].tip.text);
     }
 }
 

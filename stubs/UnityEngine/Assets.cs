@@ -82,8 +82,6 @@ namespace UnityEngine
             return (Object)JsonSerializer.Deserialize(json, type, options);
         }
 
-        public static void UnloadAsset(Object asset) { }
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
 
     public class TextAsset : Object
@@ -95,7 +93,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
     }
 
     public class Texture : Object
@@ -146,13 +143,11 @@ namespace UnityEngine
         public Texture mainTexture;
         public Color color = Color.white;
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; }
     }
 
     public class Renderer : Component
     {
         public Material material;
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public bool enabled = true;
     }
 
@@ -171,8 +166,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float orthographicSize = 1f;
-        public int cullingMask = -1;
 
         /// <summary>The camera tagged MainCamera, else the first one in the scene.</summary>
         public static Camera main
@@ -202,6 +195,5 @@ namespace UnityEngine
             if (i < 0) { names.Add(name); i = names.Count - 1; }
             return i;
         }
-        public static string LayerToName(int layer) { return layer < names.Count ? names[layer] : ""; }
     }
 }

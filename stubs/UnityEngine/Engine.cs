@@ -275,8 +275,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public class AsyncOperation : YieldInstruction
     {
@@ -315,22 +313,15 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) { if (routine != null) Engine.coroutines.Remove(routine); }
 
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 
         public void Invoke(string methodName, float time)
         {
             Engine.invocations.Add(new Invocation { owner = this, method = methodName, at = Time.time + time });
         }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.invocations.Add(new Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
-        }
 
         public void CancelInvoke() { Engine.invocations.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { Engine.invocations.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Engine.invocations.Exists(i => i.owner == this && i.method == methodName); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Time, Debug, Application, Screen and PlayerPrefs. Debug prints to the
+// Stand-in for the Unity engine's Time, Debug, Application and PlayerPrefs. Debug prints to the
 // console; PlayerPrefs keeps its values in a file under Application.persistentDataPath, so they last
 // across runs of the program.
 using System;
@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float deltaTime;
         public static float fixedDeltaTime = 0.02f;
         public static float realtimeSinceStartup;
-        public static float timeScale = 1f;
         public static int frameCount;
     }
 
@@ -23,7 +22,6 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-        public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
     }
 
     public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, OSXPlayer, LinuxPlayer, WindowsEditor, OSXEditor }
@@ -32,7 +30,6 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static bool isPlaying = true;
-        public static bool isEditor = false;
         public static string loadedLevelName = "";
 
         /// <summary>The folder for saved data: UNITY_PERSISTENT_DATA_PATH, or a folder under the user's local data.</summary>
@@ -48,16 +45,9 @@ namespace UnityEngine
             }
         }
 
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         public static void LoadLevel(string name) { loadedLevelName = name; }
     }
 
-    public static class Screen
-    {
-        public static int width = 960;
-        public static int height = 640;
-    }
 
     public static class PlayerPrefs
     {
@@ -81,13 +71,7 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static string GetString(string key, string def = "") { return Values.TryGetValue(key, out string v) ? v : def; }
-        public static int GetInt(string key, int def = 0) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : def; }
-        public static float GetFloat(string key, float def = 0) { return Values.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : def; }
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
-        public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-        public static void SetFloat(string key, float value) { SetString(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
     }
 }

@@ -52,7 +52,6 @@ namespace UnityEngine
                 foreach (GameObject g in c.Walk()) yield return g;
         }
 
-        public Transform root { get { return parentField == null ? this : parentField.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
@@ -79,7 +78,6 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
         }
 
-        public void Translate(Vector3 v) { localPosition += v; }
 
         public Transform Find(string path)
         {
@@ -97,16 +95,7 @@ namespace UnityEngine
 
         public Transform FindChild(string path) { return Find(path); }
 
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentField) if (t == p) return true;
-            return false;
-        }
 
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToArray()) c.parent = null;
-        }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 

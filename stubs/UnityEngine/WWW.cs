@@ -9,13 +9,6 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWWForm
-    {
-        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public byte[] data { get { return new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result; } }
-    }
 
     public class WWW : IDisposable
     {
@@ -25,7 +18,6 @@ namespace UnityEngine
         volatile string errorText;
 
         public WWW(string url) : this(url, (byte[])null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
@@ -64,8 +56,6 @@ namespace UnityEngine
         public string error { get { return isDone ? errorText : null; } }
         public byte[] bytes { get { return isDone ? task.Result : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
-        public Texture2D texture { get { return Texture2D.FromBytes(bytes); } }
         public void Dispose() { }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
     }
 }
