@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// The cross-server tournament's cards: the pool the player chose from its own cards, and the three
 /// lineups made from it.
 /// </summary>
-public class KuaFuCardSystem
+public class KuaFuCardSystem : GroupCardSystem
 {
 	public delegate void OnKuaFuCards(Dictionary<string, object> rst);
 
@@ -104,17 +104,6 @@ public class KuaFuCardSystem
 			}
 		}
 		return result;
-	}
-
-	public void ModifiedJinnang(CardGroupModel group, int slot, int jinnangId)
-	{
-		group.jinnangs[slot] = jinnangId;
-	}
-
-	public void ModifiedFujiang(CardGroupModel group, CardModel cm, CardModel[] fujiangs)
-	{
-		group.dicGroupFujiang[cm] = fujiangs;
-		group.RefreshFujiangs();
 	}
 
 	/// <summary>

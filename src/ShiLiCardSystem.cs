@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// The lineups of the faction war by their number, and the reinforcement cards other players lent,
 /// by pcId.
 /// </summary>
-public class ShiLiCardSystem
+public class ShiLiCardSystem : GroupCardSystem
 {
 	public static ShiLiCardSystem inst = new ShiLiCardSystem();
 
@@ -38,17 +38,6 @@ public class ShiLiCardSystem
 	public ShiliGroupModel GetGroupByNum(int num)
 	{
 		return OtherPlayerHelper.GetData(dicShiliGroups, num);
-	}
-
-	public void ModifiedJinnang(CardGroupModel group, int slot, int jinnangId)
-	{
-		group.jinnangs[slot] = jinnangId;
-	}
-
-	public void ModifiedFujiang(CardGroupModel group, CardModel cm, CardModel[] fujiangs)
-	{
-		group.dicGroupFujiang[cm] = fujiangs;
-		group.RefreshFujiangs();
 	}
 
 	/// <summary>
