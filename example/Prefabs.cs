@@ -49,17 +49,15 @@ public static class Prefabs
     {
         var button = new GameObject(name);
         button.transform.parent = target.transform;
-        UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-        message.target = target;
-        message.functionName = functionName;
+        Clicks(button, functionName, target);
         return button;
     }
 
-    /// <summary>A click on the object sends functionName to it.</summary>
-    public static void Clicks(GameObject go, string functionName)
+    /// <summary>A click on the object sends functionName to the target (the object itself when none is given).</summary>
+    public static void Clicks(GameObject go, string functionName, GameObject target = null)
     {
         UIButtonMessage message = go.AddComponent<UIButtonMessage>();
-        message.target = go;
+        message.target = target ?? go;
         message.functionName = functionName;
     }
 
@@ -161,12 +159,10 @@ public static class Prefabs
                 Under(c.cardInfoBtns[i].gameObject, c.btnS);
             }
             Under(c.BtnFujiang, c.btnS);
-            Clicks(c.previousBtn, "OnClickPrevious");
-            Clicks(c.nextBtn, "OnClickNext");
-            Clicks(c.btnReturn, "OnClickReturn");
-            Clicks(c.btnS, "OnClickTab");
-            foreach (GameObject target in new[] { c.previousBtn, c.nextBtn, c.btnReturn, c.btnS })
-                target.GetComponent<UIButtonMessage>().target = c.gameObject;
+            Clicks(c.previousBtn, "OnClickPrevious", c.gameObject);
+            Clicks(c.nextBtn, "OnClickNext", c.gameObject);
+            Clicks(c.btnReturn, "OnClickReturn", c.gameObject);
+            Clicks(c.btnS, "OnClickTab", c.gameObject);
         });
         EngineHost.Prefab<LoadCardDetailInfo>("ScenePrefabs/CardInfo/CardDetails", 1, c =>
         {
@@ -189,12 +185,10 @@ public static class Prefabs
         {
             c.LevelUpEffect.AddComponent<EffectController>();
             c.juexingUpEffect.AddComponent<EffectController>();
-            Clicks(c.btnUpOnce, "OnClickUpOnce");
-            Clicks(c.btnUpToMax, "OnClickUpToMax");
-            Clicks(c.btnSwitchType, "OnClickSwitchType");
-            Clicks(c.btnJueXing, "OnClickJueXing");
-            foreach (GameObject target in new[] { c.btnUpOnce, c.btnUpToMax, c.btnSwitchType, c.btnJueXing })
-                target.GetComponent<UIButtonMessage>().target = c.gameObject;
+            Clicks(c.btnUpOnce, "OnClickUpOnce", c.gameObject);
+            Clicks(c.btnUpToMax, "OnClickUpToMax", c.gameObject);
+            Clicks(c.btnSwitchType, "OnClickSwitchType", c.gameObject);
+            Clicks(c.btnJueXing, "OnClickJueXing", c.gameObject);
             c.skillTexGo.AddComponent<UITexture>();
         });
         EngineHost.Prefab<DevelopCardCtrl>("ScenePrefabs/CardInfo/DevelopCard");
@@ -205,8 +199,7 @@ public static class Prefabs
         EngineHost.Prefab<AwardDescCtrl>("ScenePrefabs/LoginAward/AwardDesc", 1, c =>
         {
             c.itemAnchor.AddComponent<UIGrid>();
-            Clicks(c.btnViewDesc, "OnClickViewDesc");
-            c.btnViewDesc.GetComponent<UIButtonMessage>().target = c.gameObject;
+            Clicks(c.btnViewDesc, "OnClickViewDesc", c.gameObject);
             Button(c.gameObject, "BtnClose", "OnClickClose");
         });
         EngineHost.Prefab<AwardJumpItemCtrl>("ScenePrefabs/LoginAward/AwardJumpItem");
@@ -276,9 +269,8 @@ public static class Prefabs
             for (int i = 0; i < 4; i++) Checkbox(c.options[i], c.gameObject, tabs[i], c.transform);
             foreach (GameObject child in new[] { c.pageNumLabel.gameObject, c.limitLabel.gameObject, c.btnBefore, c.btnNext })
                 Under(child, c.ownCardSpecialContent);
-            Clicks(c.btnBefore, "OnClickBefore");
-            Clicks(c.btnNext, "OnClickNext");
-            foreach (GameObject button in new[] { c.btnBefore, c.btnNext }) button.GetComponent<UIButtonMessage>().target = c.gameObject;
+            Clicks(c.btnBefore, "OnClickBefore", c.gameObject);
+            Clicks(c.btnNext, "OnClickNext", c.gameObject);
             Under(c.benMeltLabel.gameObject, Button(c.gameObject, "BtnMelt", "OnClickMeltCards"));
             Button(c.gameObject, "BtnTab", "OnClickTab");
         });
@@ -298,8 +290,7 @@ public static class Prefabs
         EngineHost.Prefab<MeltSlideBarRefresh>("ScenePrefabs/CardEnhance/MeltSlideContaner", 4, c =>
         {
             c.SlideAreaPrefab = (GameObject)Resources.Load("ScenePrefabs/CardEnhance/SlideArea");
-            Clicks(c.BtnSelectAll.gameObject, "OnClickSelectAll");
-            c.BtnSelectAll.GetComponent<UIButtonMessage>().target = c.gameObject;
+            Clicks(c.BtnSelectAll.gameObject, "OnClickSelectAll", c.gameObject);
             Under(c.chooseAllbtn.gameObject, c.BtnSelectAll.gameObject);
             Button(c.gameObject, "BtnMelt", "OnBtnClickMelt");
         });
@@ -428,8 +419,7 @@ public static class Prefabs
             UIGrid grid = c.rankGrid.AddComponent<UIGrid>();
             grid.arrangement = UIGrid.Arrangement.Vertical;
             grid.cellHeight = 100;
-            Clicks(c.btnAddChallegeCount, "OnClickBuyLeiTai");
-            c.btnAddChallegeCount.GetComponent<UIButtonMessage>().target = c.gameObject;
+            Clicks(c.btnAddChallegeCount, "OnClickBuyLeiTai", c.gameObject);
             Buttons(c);
         });
     }
