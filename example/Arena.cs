@@ -9,8 +9,7 @@ public static partial class Program
         GameObject panel = CardInfoSetup(server);
         Prefabs.Bag();
         Prefabs.Arena();
-        var arena = Prefabs.Open<JingjiSceneSceneCtrl>("ScenePrefabs/Arena/JingjiScene");
-        arena.transform.parent = panel.transform;
+        var arena = Prefabs.Open<JingjiSceneSceneCtrl>("ScenePrefabs/Arena/JingjiScene", panel);
         EngineHost.RunUntil(() => arena.rankGrid.transform.childCount == 10);
         EngineHost.Run(1.5f);
         Console.WriteLine("ranking:");
@@ -42,8 +41,7 @@ public static partial class Program
         using GameServer server = SampleServer();
         GameObject panel = CardInfoSetup(server);
         Prefabs.Vip();
-        var dialog = Prefabs.Open<VipDialogCtrl>("ScenePrefabs/Vip/VipDialog");
-        dialog.transform.parent = panel.transform;
+        var dialog = Prefabs.Open<VipDialogCtrl>("ScenePrefabs/Vip/VipDialog", panel);
         EngineHost.Frames(3);
         var view = dialog.GetComponent<VipDialogView>();
         Console.WriteLine("levels: " + dialog.vipBtnGrid.childCount + ", gift red points on "

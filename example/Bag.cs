@@ -19,8 +19,7 @@ public static partial class Program
         using GameServer server = SampleServer();
         GameObject panel = CardInfoSetup(server);
         Prefabs.Bag();
-        var bag = Prefabs.Open<BagCtrl>("ScenePrefabs/TipsBag/Bag");
-        bag.transform.parent = panel.transform;
+        var bag = Prefabs.Open<BagCtrl>("ScenePrefabs/TipsBag/Bag", panel);
         EngineHost.Frames(3);
         PrintBag(bag, "props:");
         GameObject tab = bag.transform.Find("BtnTab").gameObject;

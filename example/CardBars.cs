@@ -18,9 +18,8 @@ public static partial class Program
         Prefabs.CardBars();
         App.Forward(Scenes.CardEnhanced);
         CardsSlideBarRefresh bar = Prefabs.CardBar(panel);
-        var melt = Prefabs.Open<MeltSlideBarRefresh>("ScenePrefabs/CardEnhance/MeltSlideContaner");
+        var melt = Prefabs.Open<MeltSlideBarRefresh>("ScenePrefabs/CardEnhance/MeltSlideContaner", panel);
         melt.name = "MeltSlideContaner";
-        melt.transform.parent = panel.transform;
         EngineHost.RunUntil(() => bar.CardsSlideBar.allCards.Count > 0);
         Console.WriteLine("cards that can melt: " + Names(bar.CardsSlideBar.allCards));
         GameObject meltBar = GameObject.Find("MeltSlideBar");
@@ -52,8 +51,7 @@ public static partial class Program
         server.Replies["logic_cross_card.get_cards"] = new Dictionary<string, object> { { "maxCardCount", 6 }, { "cards", new List<object> { 1, 2 } } };
         GameObject panel = CardInfoSetup(server);
         Prefabs.CardBars();
-        var select = Prefabs.Open<KuaFu_SelectCardsCtrl>("ScenePrefabs/KuaFu/KuaFu_SelectCards");
-        select.transform.parent = panel.transform;
+        var select = Prefabs.Open<KuaFu_SelectCardsCtrl>("ScenePrefabs/KuaFu/KuaFu_SelectCards", panel);
         EngineHost.RunUntil(() => GameObject.Find("KfChoosedSlidebar") != null);
         SlideCards chosen() => GameObject.Find("KfChoosedSlidebar").GetComponent<SlideCards>();
         Console.WriteLine(select.titleLabel.text + "; chosen: " + Names(chosen().allCards));

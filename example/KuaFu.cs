@@ -17,8 +17,7 @@ public static partial class Program
         GameObject panel = CardInfoSetup(server);
         Prefabs.CardBars();
         Prefabs.KuaFu();
-        var main = Prefabs.Open<KuaFuMainCtrl>("ScenePrefabs/KuaFu/KuaFuMain");
-        main.transform.parent = panel.transform;
+        var main = Prefabs.Open<KuaFuMainCtrl>("ScenePrefabs/KuaFu/KuaFuMain", panel);
         EngineHost.Frames(2);
         foreach (KuaFuOptionBtnItemCtrl option in main.optionItemCtrls)
         {

@@ -11,8 +11,7 @@ public static partial class Program
         Prefabs.CardBars();
         Prefabs.KuaFu();
         Prefabs.KuaFu2();
-        var groups = Prefabs.Open<KuaFu_FenzuCtrl>("ScenePrefabs/KuaFu/KuaFu_Fenzu");
-        groups.transform.parent = panel.transform;
+        var groups = Prefabs.Open<KuaFu_FenzuCtrl>("ScenePrefabs/KuaFu/KuaFu_Fenzu", panel);
         EngineHost.Frames(3);
         KuaFu_FenzuItemCtrl[] items = groups.itemAnchor.GetComponentsInChildren<KuaFu_FenzuItemCtrl>();
         Console.WriteLine("groups: " + items.Length + ", first: " + items[0].title.text + " with faces "
@@ -20,8 +19,7 @@ public static partial class Program
         Console.WriteLine("group 5 (own): bet button shown " + items[4].btnGo.activeSelf + ", tip shown " + items[4].cantJingCaiTipGo.activeSelf);
         UnityEngine.Object.Destroy(groups.gameObject);
 
-        var bets = Prefabs.Open<KuaFu_JingCaiShouYi>("ScenePrefabs/KuaFu/KuaFu_JingCaiShouYi");
-        bets.transform.parent = panel.transform;
+        var bets = Prefabs.Open<KuaFu_JingCaiShouYi>("ScenePrefabs/KuaFu/KuaFu_JingCaiShouYi", panel);
         EngineHost.Frames(2);
         Console.WriteLine("bets: " + bets.Grid.transform.childCount + " rows, winning tickets "
             + string.Join(", ", Array.ConvertAll(bets.ZhongJiangQuanAnchor.GetComponentsInChildren<KuaFu_CaiQuanCtrl>(), t => t.luckNum.text)));
@@ -40,8 +38,7 @@ public static partial class Program
         Console.WriteLine("tickets: " + string.Join(", ", Array.ConvertAll(tickets.grid.GetComponentsInChildren<KuaFu_CaiQuanCtrl>(), t => t.luckNum.text)));
 
         App.Forward(Scenes.KuaFuBeginbattle);
-        var battle = Prefabs.Open<KuaFu_KaiZhanCtrl>("ScenePrefabs/KuaFu/KuaFu_KaiZhan");
-        battle.transform.parent = panel.transform;
+        var battle = Prefabs.Open<KuaFu_KaiZhanCtrl>("ScenePrefabs/KuaFu/KuaFu_KaiZhan", panel);
         EngineHost.Frames(3);
         KuaFu_KaiZhanItemCtrl mine = battle.left.GetComponentInChildren<KuaFu_KaiZhanItemCtrl>();
         Console.WriteLine("battle start: " + mine.name.text + " lv " + mine.lv.text + ", " + mine.GroupRank.text + "; rivals "

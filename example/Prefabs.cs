@@ -90,10 +90,12 @@ public static class Prefabs
         EngineHost.Prefab<ThreeStarDialogView>("ScenePrefabs/Dialogs/ThreeStarDialog", 1, v => v.titleTexGo.AddComponent<UITexture>());
     }
 
-    /// <summary>Creates a copy of the prefab at the path, as a scene that holds it would.</summary>
-    public static T Open<T>(string path) where T : Component
+    /// <summary>Creates a copy of the prefab at the path, as a scene that holds it would, under the parent if one is given.</summary>
+    public static T Open<T>(string path, GameObject parent = null) where T : Component
     {
-        return ((GameObject)Object.Instantiate(Resources.Load(path))).GetComponent<T>();
+        var go = (GameObject)Object.Instantiate(Resources.Load(path));
+        if (parent != null) go.transform.parent = parent.transform;
+        return go.GetComponent<T>();
     }
 
     public static void Awards()

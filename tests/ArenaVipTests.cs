@@ -13,8 +13,7 @@ public class ArenaTests : CardScreenTest
 
     JingjiSceneSceneCtrl OpenArena()
     {
-        var arena = Prefabs.Open<JingjiSceneSceneCtrl>("ScenePrefabs/Arena/JingjiScene");
-        arena.transform.parent = panel.transform;
+        var arena = Prefabs.Open<JingjiSceneSceneCtrl>("ScenePrefabs/Arena/JingjiScene", panel);
         Wait(() => arena.rankGrid.transform.childCount == 10);
         return arena;
     }
@@ -103,8 +102,7 @@ public class VipTests : CardScreenTest
     public VipTests()
     {
         Prefabs.Vip();
-        dialog = Prefabs.Open<VipDialogCtrl>("ScenePrefabs/Vip/VipDialog");
-        dialog.transform.parent = panel.transform;
+        dialog = Prefabs.Open<VipDialogCtrl>("ScenePrefabs/Vip/VipDialog", panel);
         view = dialog.GetComponent<VipDialogView>();
         EngineHost.Frames(3);
     }

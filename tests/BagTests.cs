@@ -11,8 +11,7 @@ public class BagTests : CardScreenTest
     {
         Prefabs.Bag();
         BagCtrl.currentType = BagItemType.None;
-        bag = Prefabs.Open<BagCtrl>("ScenePrefabs/TipsBag/Bag");
-        bag.transform.parent = panel.transform;
+        bag = Prefabs.Open<BagCtrl>("ScenePrefabs/TipsBag/Bag", panel);
         EngineHost.Frames(3);
     }
 

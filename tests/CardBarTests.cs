@@ -53,9 +53,8 @@ public class MeltTests : CardScreenTest
         Prefabs.CardBars();
         App.Forward(Scenes.CardEnhanced);
         bar = Prefabs.CardBar(panel);
-        melt = Prefabs.Open<MeltSlideBarRefresh>("ScenePrefabs/CardEnhance/MeltSlideContaner");
+        melt = Prefabs.Open<MeltSlideBarRefresh>("ScenePrefabs/CardEnhance/MeltSlideContaner", panel);
         melt.name = "MeltSlideContaner";
-        melt.transform.parent = panel.transform;
         Wait(() => bar.CardsSlideBar.allCards.Count > 0);
     }
 
@@ -143,8 +142,7 @@ public class ChooseCardsTests : CardScreenTest
     {
         server.Replies["logic_cross_card.get_cards"] = new Dictionary<string, object> { { "maxCardCount", max }, { "cards", new List<object>(chosen) } };
         Prefabs.CardBars();
-        select = Prefabs.Open<KuaFu_SelectCardsCtrl>("ScenePrefabs/KuaFu/KuaFu_SelectCards");
-        select.transform.parent = panel.transform;
+        select = Prefabs.Open<KuaFu_SelectCardsCtrl>("ScenePrefabs/KuaFu/KuaFu_SelectCards", panel);
         Wait(() => GameObject.Find("KfChoosedSlidebar") != null);
     }
 

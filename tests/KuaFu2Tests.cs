@@ -11,17 +11,10 @@ public class KuaFu2Tests : CardScreenTest
         Prefabs.KuaFu2();
     }
 
-    T Open<T>(string path) where T : Component
-    {
-        var c = Prefabs.Open<T>(path);
-        c.transform.parent = panel.transform;
-        return c;
-    }
-
     [Fact]
     public void GroupsFillTheGridAfterAFrameWithTheirFaces()
     {
-        var groups = Open<KuaFu_FenzuCtrl>("ScenePrefabs/KuaFu/KuaFu_Fenzu");
+        var groups = Prefabs.Open<KuaFu_FenzuCtrl>("ScenePrefabs/KuaFu/KuaFu_Fenzu", panel);
         EngineHost.Frame();
         Assert.Equal(0, groups.itemAnchor.transform.childCount);
         EngineHost.Frame();
@@ -40,7 +33,7 @@ public class KuaFu2Tests : CardScreenTest
     [Fact]
     public void BetsListTheRowsAndTheWinnersOpenAndClose()
     {
-        var bets = Open<KuaFu_JingCaiShouYi>("ScenePrefabs/KuaFu/KuaFu_JingCaiShouYi");
+        var bets = Prefabs.Open<KuaFu_JingCaiShouYi>("ScenePrefabs/KuaFu/KuaFu_JingCaiShouYi", panel);
         EngineHost.Frame();
         Assert.Equal(8, bets.Grid.transform.childCount);
         KuaFu_JingCaiShouYiItemCtrl row = bets.Grid.GetComponentInChildren<KuaFu_JingCaiShouYiItemCtrl>();
@@ -74,7 +67,7 @@ public class KuaFu2Tests : CardScreenTest
     {
         App.Forward(Scenes.KuaFuFenzu);
         App.Forward(Scenes.KuaFuBeginbattle);
-        var battle = Open<KuaFu_KaiZhanCtrl>("ScenePrefabs/KuaFu/KuaFu_KaiZhan");
+        var battle = Prefabs.Open<KuaFu_KaiZhanCtrl>("ScenePrefabs/KuaFu/KuaFu_KaiZhan", panel);
         EngineHost.Frame();
         KuaFu_KaiZhanItemCtrl mine = battle.left.GetComponentInChildren<KuaFu_KaiZhanItemCtrl>();
         Assert.True(mine.leftinfo.activeSelf);

@@ -10,8 +10,7 @@ public class KuaFuMainTests : CardScreenTest
     {
         Prefabs.CardBars();
         Prefabs.KuaFu();
-        main = Prefabs.Open<KuaFuMainCtrl>("ScenePrefabs/KuaFu/KuaFuMain");
-        main.transform.parent = panel.transform;
+        main = Prefabs.Open<KuaFuMainCtrl>("ScenePrefabs/KuaFu/KuaFuMain", panel);
         EngineHost.Frames(2);
     }
 
