@@ -1,7 +1,5 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// Which game systems the player has reached: each opens at the level open_system.json gives.
+/// Which game systems the player has reached: each opens at its level of the level-open table.
 /// </summary>
 public class OpenSystem
 {
@@ -9,27 +7,10 @@ public class OpenSystem
 
 	/// <summary>
 	/// Whether the system is open; when not, showTip says so in the mini alert, with its level when
-	/// showLevel is set. A system the table doesn't list is open.
+	/// showLevel is set.
 	/// </summary>
 	public bool HasOpen(int id, bool showTip, bool showLevel)
 	{
-		var table = DataService.GetData("open_system.json") as Dictionary<string, object>;
-		object entry;
-		if (!table.TryGetValue(id.ToString(), out entry))
-		{
-			return true;
-		}
-		var dic = entry as Dictionary<string, object>;
-		int lv = int.Parse(dic["lv"].ToString());
-		if (RoleData.Own().Lv >= lv)
-		{
-			return true;
-		}
-		if (showTip)
-		{
-			string tip = Strings.SystemNotOpen.Replace("#", dic["name"].ToString());
-			AlertManager.ShowMini(showLevel ? tip + Strings.OpenAtLevel.Replace("#", lv.ToString()) : tip);
-		}
-		return false;
+		return LevelOpenSystem.needOpenByLv(id, showTip, null, showLevel);
 	}
 }
