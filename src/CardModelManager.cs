@@ -5,21 +5,12 @@ using System.Collections.Generic;
 /// </summary>
 public class CardModelManager
 {
-	static Dictionary<string, object> _dicPassiveSkills = null;
-
 	/// <summary>
 	/// The passive skill table (passive_skill.json) by skill id: name, icon, trigger, exchangeable,
 	/// mode, description and the affects as [id, name, duration, value per level, on self].
 	/// </summary>
 	public static Dictionary<string, object> DicPassiveSkills
 	{
-		get
-		{
-			if (_dicPassiveSkills == null)
-			{
-				_dicPassiveSkills = DataService.GetData("passive_skill.json") as Dictionary<string, object>;
-			}
-			return _dicPassiveSkills;
-		}
+		get { return DataService.GetData("passive_skill.json") as Dictionary<string, object>; }
 	}
 }

@@ -5,11 +5,19 @@ using UnityEngine;
 /// </summary>
 public class DataService
 {
+	static System.Collections.Generic.Dictionary<string, object> _tables = new System.Collections.Generic.Dictionary<string, object>();
+
 	/// <summary>
-	/// The parsed JSON of a table file such as "logon_server.json"; null when there is no such file.
+	/// The parsed JSON of a table file such as "logon_server.json", parsed once and kept; null when
+	/// there is no such file.
 	/// </summary>
 	public static object GetData(string fileName)
 	{
+		object table;
+		if (_tables.TryGetValue(fileName, out table))
+		{
+			return table;
+		}
 		string path = fileName.EndsWith(".json") ? fileName.Substring(0, fileName.Length - 5) : fileName;
 		TextAsset asset = Resources.Load<TextAsset>(path);
 		if (asset == null)
@@ -17,7 +25,9 @@ public class DataService
 			Debug.LogError("no data file " + fileName);
 			return null;
 		}
-		return EDJson.Json.Deserialize(asset.text);
+		table = EDJson.Json.Deserialize(asset.text);
+		_tables[fileName] = table;
+		return table;
 	}
 
 	/// <summary>
