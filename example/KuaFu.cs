@@ -26,17 +26,18 @@ public static partial class Program
             EngineHost.Frames(2);
             ShowUnder("tab " + option.type + " (" + option.titleLabel.text + ", " + option.titleLabel.effectStyle + "):", main.contentAnchor.gameObject);
         }
-        EngineHost.Click(main.optionItemCtrls[0].gameObject);
-        EngineHost.RunUntil(() => main.contentAnchor.GetComponentInChildren<KuaFu_SYBaoMinCtrl>() != null);
-        var home = main.contentAnchor.GetComponentInChildren<KuaFu_ShouYeCtrl>();
-        Dictionary<string, object> reply = SampleKuaFuMain();
-        foreach (string panelName in new[] { "SYTiaoZheng", "SYJingPai", "SYWaitingFight", "SYFighting" })
+        Type[] homePanels = { typeof(KuaFu_SYBaoMinCtrl), typeof(KuaFu_SYTiaoZhengCtrl), typeof(KuaFu_SYJingPaiCtrl), typeof(KuaFu_SYWaitingFightCtrl), typeof(KuaFu_SYFightingCtrl) };
+        for (int status = 0; status < homePanels.Length; status++)
         {
-            Common.ClearAllOldContents(home.dynamicContentAnchor, true);
-            typeof(KuaFu_ShouYeCtrl).Assembly.GetType("KuaFu_" + panelName.Replace("SYTiaoZheng", "SYTiaoZheng") + "Ctrl")
-                .GetMethod("Show").Invoke(null, new object[] { home, reply, home.dynamicContentAnchor });
+            Dictionary<string, object> reply = SampleKuaFuMain();
+            reply["status"] = status;
+            server.Replies["logic_cross_main.on_main"] = reply;
+            EngineHost.Click(main.optionItemCtrls[3].gameObject);
+            EngineHost.Click(main.optionItemCtrls[0].gameObject);
+            EngineHost.RunUntil(() => main.contentAnchor.gameObject.GetComponentsInChildren(homePanels[status], false).Length > 0);
             EngineHost.Frames(2);
-            ShowUnder("home panel " + panelName + ":", home.dynamicContentAnchor.gameObject);
+            var home = main.contentAnchor.GetComponentInChildren<KuaFu_ShouYeCtrl>();
+            ShowUnder("home tab, status " + status + ", panel " + home.dynamicContentAnchor.GetChild(0).name + ":", home.dynamicContentAnchor.gameObject);
         }
         EngineHost.Click(main.optionItemCtrls[2].gameObject);
         var entrants = main.contentAnchor.GetComponentInChildren<KF_CanSaiXiangQingCtrl>();

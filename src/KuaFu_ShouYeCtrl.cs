@@ -123,8 +123,7 @@ public class KuaFu_ShouYeCtrl : MonoBehaviour
 		{
 			Dictionary<string, object> common = rst["common"] as Dictionary<string, object>;
 			analysisCommonInfo(common);
-			// analysisUiType always returns 0, so this branch always shows the signup panel
-			// whatever the stage.
+			// The status the server sends picks the panel.
 			KFShouYeType type = (KFShouYeType)analysisUiType(rst);
 
 			if (type == KFShouYeType.NotBaoMing)
@@ -208,7 +207,7 @@ public class KuaFu_ShouYeCtrl : MonoBehaviour
 			SetProgress(5, -1);
 			break;
 		}
-		return 0;
+		return status;
 	}
 
 	/// <summary>

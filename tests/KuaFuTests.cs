@@ -57,6 +57,17 @@ public class KuaFuMainTests : CardScreenTest
         Assert.Equal(Scenes.KuaFuChooseCards, SceneManager.GetInstance().CurSceneCmd);
     }
 
+    [Fact]
+    public void HomeBuildsThePanelOfTheStatusTheServerSends()
+    {
+        Dictionary<string, object> reply = Program.SampleKuaFuMain();
+        reply["status"] = 3;
+        server.Replies["logic_cross_main.on_main"] = reply;
+        Check(0);
+        Wait(() => main.contentAnchor.GetComponentInChildren<KuaFu_SYWaitingFightCtrl>() != null);
+        Assert.Null(main.contentAnchor.GetComponentInChildren<KuaFu_SYBaoMinCtrl>());
+    }
+
     KuaFu_ShouYeCtrl Home()
     {
         Check(0);
