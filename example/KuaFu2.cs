@@ -46,6 +46,8 @@ public static partial class Program
         EngineHost.Click(mine.transform.Find("BtnChange").gameObject);
         EngineHost.Run(0.6f);
         Console.WriteLine("after change, own decks alpha: " + string.Join(", ", Array.ConvertAll(mine.LeftCardAnchor.GetComponentsInChildren<KuaFu_KaiZhanCardItemCtrl>(), p => p.panel.alpha.ToString("0.00"))));
+        EngineHost.Click(battle.transform.Find("BtnRule").gameObject);
+        Console.WriteLine("rule button: rules shown " + (GameObject.Find("KuaFu_GuiZe(Clone)") != null));
         EngineHost.Click(battle.transform.Find("BtnReturn").gameObject);
         Console.WriteLine("return: scene " + SceneManager.GetInstance().CurSceneCmd);
 

@@ -74,8 +74,7 @@ public class AnnounceTitleItemCtrl : MonoBehaviour {
         // Checking an item shows its text in the dialog; unchecking it only recolors the title.
         if (isChecked)
         {
-            // The close callback is passed as null, so _cbClose is cleared and closing the dialog
-            // later calls nothing.
+            // The close callback is passed as null, so the dialog keeps the one it was shown with.
             _aCtrl.Init(_data.title, _data.content,null);
             title.text = "[fefaa3]" + _data.title + "[-]";
         }

@@ -52,7 +52,7 @@ public class AnnouncementNewCtrl : MonoBehaviour {
                         cbInitSuccess();
                     }
                     var datas = new List<AnnounceTitleItemData>();
-                    // An empty or null result opens no dialog and never calls cbClose.
+                    // An empty or null result opens no dialog and calls cbClose.
                     if(rst!=null && rst.Count>0)
                     {
                         var allAnnounceDic = rst["notice"] as Dictionary<string, object>;
@@ -90,6 +90,7 @@ public class AnnouncementNewCtrl : MonoBehaviour {
                         frame.playShowGradual(ShowGradual.enumDir.Vertical_TopBegin);
 
                         ctrl.frameCtrl = frame;
+                        ctrl._cbClose = cbClose;
                         ctrl.showItem(datas);
 
                         //台主缺省有一个描述                        
@@ -106,6 +107,10 @@ public class AnnouncementNewCtrl : MonoBehaviour {
                     else//从未接获公告数据
                     {
                          Debug.LogError("没有配置公告！");
+                         if (cbClose != null)
+                         {
+                             cbClose();
+                         }
                     }
 
 
@@ -143,11 +148,14 @@ public class AnnouncementNewCtrl : MonoBehaviour {
         
     }
     /// <summary>
-    /// Also called by the title items when they are selected, which replaces _cbClose.
+    /// Also called by the title items when they are selected; a null cbClose keeps the one given.
     /// </summary>
     public void Init(string title, string content, CallBackVoid cbClose)
     {
-        _cbClose = cbClose;
+        if (cbClose != null)
+        {
+            _cbClose = cbClose;
+        }
         titleLabel.text = title;
         descLabel.text = content;
     }

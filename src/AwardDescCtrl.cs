@@ -61,7 +61,7 @@ public class AwardDescCtrl : MonoBehaviour {
 	/// <param name="data"></param>
 	/// <param name="addDepth"></param>
 	public static AwardDescCtrl ShowAwardDesc(AwardData data,int addDepth,float frameScale = 1){
-		CommonDialogFrameCtrl fCtrl = CommonDialogFrameCtrl.ShowFrameWithoutCommonBg("ScenePrefabs/LoginAward/AwardDesc",1f,addDepth);
+		CommonDialogFrameCtrl fCtrl = CommonDialogFrameCtrl.ShowFrameWithoutCommonBg("ScenePrefabs/LoginAward/AwardDesc",frameScale,addDepth);
 		AwardDescCtrl awardDescCtrl = fCtrl.GetComponentInChildren<AwardDescCtrl>();
 		awardDescCtrl._frameCtrl = fCtrl;
 		awardDescCtrl.InitUI(data);

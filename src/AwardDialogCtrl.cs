@@ -86,7 +86,7 @@ public class AwardDialogCtrl : MonoBehaviour {
 
 		fCtrl.playScaleShow();
 		awardDialog.descLabel.text = desc;
-		awardDialog.ShowItems(awards,xCount);
+		awardDialog.ShowItems(awards,xCount,true,xCount);
 	}
 
 	/// <summary>

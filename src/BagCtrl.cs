@@ -269,7 +269,11 @@ public class BagCtrl : MonoBehaviour
         lstAllDebris = new List<DebrisModel>();
         // Replaces the whole list, so fragments from an earlier reply never stay.
         lstAllDebris = DebrisModel.GetAllDebris(rst);
-        StartCoroutine("RefreshDebris");
+        // A reply that arrives after another tab was chosen leaves that tab's rows alone.
+        if (currentType == BagItemType.Debris)
+        {
+            StartCoroutine("RefreshDebris");
+        }
     }
 
     IEnumerator RefreshDebris()

@@ -575,8 +575,12 @@ public class CardInfoBehaviour : MonoBehaviour
 	{
 		cmList = cms;
 		withLoadList = withListCardsBase;
-		// -1 when the card is not in the list, which disables paging.
+		// A card that is not in the list is shown alone, which disables paging.
 		curIndex = cardPosInList (cms, curCm);
+		if (curIndex == -1) {
+			cmList = new List<CardModel> { curCm };
+			curIndex = 0;
+		}
 		CreateInfoPanel (group, true, addDepth);
 	}
 
@@ -600,7 +604,6 @@ public class CardInfoBehaviour : MonoBehaviour
 	private static void CreateInfoPanel (CardGroupModel group, bool showAnim, int addDepth)
 	{
 		_addDepth = addDepth;
-		// curIndex must be valid here; a -1 from cardPosInList would throw on this access.
 		CardModel cm = cmList [curIndex];
 		LoadCardBase loadCardBase = CheckWithLoadBase (cm);
 		// The tab bar setting comes from the first card in withLoadList, so that list must not be

@@ -243,7 +243,7 @@ public class CardModel
 	/// </summary>
 	public float GetSubCd(CardGroupModel group)
 	{
-		float per = float.Parse(ConfigSystem.GetInstance().GetParamByKey("sub_cd_per_fujiang"));
+		float per = float.Parse(ConfigSystem.GetInstance().GetParamByKey("sub_cd_per_fujiang"), System.Globalization.CultureInfo.InvariantCulture);
 		int count = 0;
 		if (group != null)
 		{

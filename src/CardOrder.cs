@@ -53,8 +53,8 @@ public class CardOrder {
         }
 
         List<CardModel> cards = new List<CardModel> ();
-        // group stays null outside the three editor scenes, and then this branch cannot run.
-        if (filter == 1) {//副将,选择所有副将
+        // group stays null outside the three editor scenes, and then no card is a deputy.
+        if (filter == 1 && group != null) {//副将,选择所有副将
             for (int i = 0; i < originCards.Count; i++) {
                 CardModel cm = originCards[i];
                 if (group.dicFujiangs.ContainsKey(cm)) {

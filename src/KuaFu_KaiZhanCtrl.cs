@@ -54,7 +54,7 @@ public class KuaFu_KaiZhanCtrl : MonoBehaviour {
 		Debug.LogError ("OnCLickRule");
 
 		// Opens the rule dialog at depth 550 with no common background.
-		CommonDialogFrameCtrl ctrl = CommonDialogFrameCtrl.ShowFrameWithoutCommonBg ("ScenePrefabs/KuaFu/KuaFu_GetCaiQuanDialog",1f,550);
+		CommonDialogFrameCtrl ctrl = CommonDialogFrameCtrl.ShowFrameWithoutCommonBg ("ScenePrefabs/KuaFu/KuaFu_GuiZe",1f,550);
 	}
 	public void OnClickReturn(){
 		Debug.LogError ("onClickReturn");

@@ -192,7 +192,7 @@ public class KuaFu_ShouYeCtrl : MonoBehaviour
 			SetProgress(6, 2);
 			break;
 		case 6:
-			SetProgress(6, -1);
+			SetProgress(3, -1);
 			break;
 		case 7:
 			SetProgress(6, 3);

@@ -241,12 +241,15 @@ public class LoadCardGrid : MonoBehaviour
                 if ((xCount * i + j) < showCMs.Count)
                 {
                     LoadSimpleCard lsc = LoadSimpleCard.ShowSimpleCard(group, showCMs[xCount * i + j], anchor, pos, 1f, depth, false, true, isNeedLoadBigTexture,layer,false, isShowJueXingEffect);
-					// lsc is null-checked only for the returned list; the lines below still read
-					// lsc.gameObject.
+					// A card that could not be shown is skipped.
 					if (lsc != null)
 					{
 					    gos.Add(lsc.gameObject);
 				    }
+					else
+					{
+					    continue;
+					}
                     GameObject cardGo = lsc.gameObject;
                     ClickCardBehaviour ccb = cardGo.GetComponent<ClickCardBehaviour>();
                     if (ccb)

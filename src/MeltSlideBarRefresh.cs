@@ -128,9 +128,10 @@ public class MeltSlideBarRefresh : MonoBehaviour {
 			sumTongQian += card.meltTonqQian;
 		}
 
-		// The copper ratio is read from config on every change and float.Parse throws if the value
-		// is missing or not a number. Example: a sum of 1000 with ratio 0.5 shows 500.
-		float tongQianRatio = float.Parse(ConfigSystem.GetInstance().GetParamByKey("recycle_tongqian_ratio"));
+		// The copper ratio is read from config on every change, written with a dot whatever the
+		// device's settings, and float.Parse throws if the value is missing or not a number.
+		// Example: a sum of 1000 with ratio 0.5 shows 500.
+		float tongQianRatio = float.Parse(ConfigSystem.GetInstance().GetParamByKey("recycle_tongqian_ratio"), System.Globalization.CultureInfo.InvariantCulture);
 		// The cast truncates, so 999 * 0.5 = 499.5 is shown as 499.
 		sumTongQian = (int)(sumTongQian * tongQianRatio);
 

@@ -46,20 +46,19 @@ public class MoDiFyGroupNameCtrl : MonoBehaviour {
             return;
         }
 
+        tempName=Common.ReplaceSpecialChars(tempName);
+        tempName=Common.ChangeOffString(tempName);
         List<CardGroupModel> ctrlList=CardSystem.GetInstance().OwnCardLists;
         for (int i = 0; i < ctrlList.Count; i++)
         {
             CardGroupModel item=ctrlList[i];
-            // The duplicate check runs before special characters are replaced, so two names that
-            // only match after replacing can both pass.
+            // The duplicate check compares the name as it will be stored.
             if (item.name.Equals(tempName))
             {
                 AlertManager.ShowMini(Strings._(Strings.ModiFyGroupNameSame));
                 return;
             }
         }
-        tempName=Common.ReplaceSpecialChars(tempName);
-        tempName=Common.ChangeOffString(tempName);
         // The local model and the parent are updated before the request is sent, and no server
         // reply is waited for.
         _currData.name=tempName;

@@ -266,9 +266,9 @@ public class TextureLoader : MonoBehaviour
 		if (isExisted(path))
 		{
             StTxtLoaded st = getExisted(path);
-            // A cache hit overwrites the permanent flag with this caller's value, so a later
-            // non-permanent request can make a permanent texture clearable.
-            st.request.isPermanent = isPermanent;
+            // A cache hit can make a texture permanent, but a later non-permanent request does not
+            // make a permanent texture clearable.
+            st.request.isPermanent = st.request.isPermanent || isPermanent;
 			safeCallBack(go, cb, st);
 		}
 		else

@@ -27,6 +27,7 @@ public class TipBagCtrl : MonoBehaviour
     public int GetCurrJinNangId { get { return _jinnangId; } }
     private CallBackVoid _OnClickjinNang;
     GameObject _effect;
+    Coroutine _effectRoutine;
     bool _isCircleBg = true;
     public static TipBagCtrl ShowTipBag(GroupModelType groupType,
         CardGroupModel group, GroupCardEnum bagEnum,
@@ -49,13 +50,13 @@ public class TipBagCtrl : MonoBehaviour
     }
     public void CreateEffectWhenNeed(string path, float scale)
     {
-        StartCoroutine(delayShowEffect(path, scale));
+        DestroyEffectWhenNeed();
+        _effectRoutine = StartCoroutine(delayShowEffect(path, scale));
     }
 
     IEnumerator delayShowEffect(string path, float scale)
     {
-        // The effect appears 0.2 s later; DestroyEffectWhenNeed called inside that wait finds no
-        // effect and the effect still appears.
+        // The effect appears 0.2 s later; DestroyEffectWhenNeed called inside that wait stops it.
         yield return new WaitForSeconds(0.2f);
         GameObject effect = GameObject.Instantiate(Resources.Load(path)) as GameObject;
         Transform effectTrans = effect.transform;
@@ -66,6 +67,10 @@ public class TipBagCtrl : MonoBehaviour
     }
     public void DestroyEffectWhenNeed()
     {
+        if (_effectRoutine != null)
+        {
+            StopCoroutine(_effectRoutine);
+        }
         if (_effect != null)
         {
             Destroy(_effect);

@@ -246,7 +246,9 @@ public class VipDialogView : BaseUIView
             VipBtnModel vipBtnModel = ctrler.currentVipBtn.VipModel;
             if (vipBtnModel != null) {
                 if (vipBtnModel.giftCanBuy) {
-                    _rp = RedPointDialogCtrl.Show(rpAnchor, 0, 15, false, "3DUI");
+                    if (_rp == null) {
+                        _rp = RedPointDialogCtrl.Show(rpAnchor, 0, 15, false, "3DUI");
+                    }
                 }else if (_rp != null) {
                     _rp.DestoryGo();
                     _rp = null;

@@ -71,6 +71,7 @@ public class MeltTests : CardScreenTest
     [Fact]
     public void OnlyFreeCardsCanMeltAndDroppedOnesAddUp()
     {
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
         Assert.Equal(new[] { 8, 9, 11, 12, 13 }, bar.CardsSlideBar.allCards.ConvertAll(c => c.pcId));
         Assert.Equal("{\"param\":\"1\"}", server.Sent("common/EndLessSetCardBegin")[0]);
         Drop("card0000");

@@ -66,6 +66,17 @@ public class CardInfoTests : CardScreenTest
     }
 
     [Fact]
+    public void ACardOutsideTheGivenListOpensAloneWithoutPaging()
+    {
+        List<LoadCardBase> cards = Bar(group.cm[0], group.cm[1]);
+        CardInfoBehaviour.ShowWithCardModels(group, new List<CardModel> { group.cm[1] }, cards, group.cm[0], 300);
+        EngineHost.Frame();
+        Assert.Equal(group.cm[0].name, Info().cardAnchor.GetComponentInChildren<LoadCard>().labelName.text);
+        Assert.False(Info().nextBtn.activeSelf);
+        Assert.False(Info().previousBtn.activeSelf);
+    }
+
+    [Fact]
     public void MaterialCardShowsNoTabBarAndCannotBeOpenedByAClick()
     {
         CardModel token = new CardModel().InitPlayerCardWithNetString("900,99", BattleLogic.CardFaction.Red);

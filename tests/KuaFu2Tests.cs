@@ -86,7 +86,8 @@ public class KuaFu2Tests : CardScreenTest
         EngineHost.Run(0.6f);
         Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(rivals, r => r.rightinfo.activeSelf));
         EngineHost.Click(battle.transform.Find("BtnRule").gameObject);
-        Assert.NotNull(GameObject.Find("KuaFu_GetCaiQuanDialog(Clone)"));
+        Assert.NotNull(GameObject.Find("KuaFu_GuiZe(Clone)"));
+        Assert.Null(GameObject.Find("KuaFu_GetCaiQuanDialog(Clone)"));
         EngineHost.Click(battle.transform.Find("BtnReturn").gameObject);
         Assert.Equal(Scenes.KuaFuFenzu, SceneManager.GetInstance().CurSceneCmd);
     }

@@ -62,10 +62,14 @@ public class KuaFuMainTests : CardScreenTest
     {
         Dictionary<string, object> reply = Program.SampleKuaFuMain();
         reply["status"] = 3;
+        reply["stage"] = 6;
         server.Replies["logic_cross_main.on_main"] = reply;
         Check(0);
         Wait(() => main.contentAnchor.GetComponentInChildren<KuaFu_SYWaitingFightCtrl>() != null);
         Assert.Null(main.contentAnchor.GetComponentInChildren<KuaFu_SYBaoMinCtrl>());
+        KuaFu_ShouYeCtrl home = main.contentAnchor.GetComponentInChildren<KuaFu_ShouYeCtrl>();
+        Assert.True(home.optionProgress[3].isChecked);
+        Assert.False(home.optionProgress[6].gameObject.activeSelf);
     }
 
     KuaFu_ShouYeCtrl Home()

@@ -71,6 +71,8 @@ public class AnnouncementTests : ServerTest
         Assert.Equal("[fefaa3]Weekend event[-]", second.GetComponent<AnnounceTitleItemCtrl>().title.text);
         Assert.Equal("[cba264]Maintenance[-]", first.GetComponent<AnnounceTitleItemCtrl>().title.text);
         Assert.Equal(new[] { "init" }, calls);
+        EngineHost.Click(board.transform.Find("BtnClose").gameObject);
+        Assert.Equal(new[] { "init", "close" }, calls);
     }
 
     [Fact]
@@ -82,9 +84,8 @@ public class AnnouncementTests : ServerTest
         Wait(() => calls.Count == 1);
         server.Replies["1/34"] = new Dictionary<string, object>();
         AnnouncementNewCtrl.ShowAnnouncementNew(true, () => calls.Add("init"), () => calls.Add("close"));
-        Wait(() => calls.Count == 2);
-        EngineHost.Frames(5);
-        Assert.Equal(new[] { "close", "init" }, calls);
+        Wait(() => calls.Count == 3);
+        Assert.Equal(new[] { "close", "init", "close" }, calls);
         Assert.Null(GameObject.Find("CommonDialogFrame(Clone)"));
     }
 }

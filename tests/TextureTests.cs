@@ -65,6 +65,7 @@ public class TextureTests : EngineTest
         TextureLoader.BeginLoad(null, "Backgrounds/bg.png", null, true, true);
         TextureLoader.BeginLoad(null, "Persons/person_4.png", null, false, false, "keep");
         EngineHost.Frames(5);
+        TextureLoader.BeginLoad(null, "Backgrounds/bg.png", null, false, true);
         TextureLoader.ClearCache(true, new List<string> { "keep" });
         Assert.False(Loader.isExisted("Language/title_three_star.png"));
         Assert.True(Loader.isExisted("Backgrounds/bg_x.png"));

@@ -456,6 +456,7 @@ public class CardGroupModel
                 dicGroupFujiang[zhujiang] = new CardModel[3] { fujiang1, fujiang2, fujiang3 };
             }
         }
+        RefreshFujiangs();
     }
 
     /// <summary>
