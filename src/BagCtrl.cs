@@ -124,7 +124,7 @@ public class BagCtrl : MonoBehaviour
         for (int i = 0; i < resourceDatas.Count; i++)
         {
             CardModel cm = resourceDatas[i].awardData.card;
-            if (cm != null && (int)cm.rebirthTimes == star)
+            if (cm != null && cm.rebirthTimes == star)
             {
                 return resourceDatas[i];
             }
@@ -155,7 +155,7 @@ public class BagCtrl : MonoBehaviour
             // out.
             for (int j = 0; j < Common.GetMaxRebirthTimes(); j++)
             {
-                if ((int)lstCardModel[i].rebirthTimes == j)
+                if (lstCardModel[i].rebirthTimes == j)
                 {
                     // This linear search is repeated per card, but the list holds at most one
                     // entry per rebirth count, so it stays short.
@@ -258,7 +258,7 @@ public class BagCtrl : MonoBehaviour
             Dictionary<string, object> vals = new Dictionary<string, object>();
             // The fragment list comes from the server; the grid is rebuilt only in the success
             // callback, and no failure callback is given.
-            DataHelper.GetInstance().SendDataAsync((ushort)2, (ushort)213,
+            DataHelper.GetInstance().SendDataAsync(2, 213,
              vals, false,
              GetPlayerDebrisSuccess, null);
         }

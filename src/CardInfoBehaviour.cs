@@ -464,7 +464,7 @@ public class CardInfoBehaviour : MonoBehaviour
 		yiDong.text = Strings._ (Strings.YiDong).Replace ("#", armyData.move_speed.ToString ());
 		huJia.text = Strings._ (Strings.HuJia).Replace ("#", armyData.armor.ToString ());
 		card_kind.text = Common.GetCampDataWithoutLv (cm.card_kind_small).name;
-		TypeAndJob.text = Strings._ (Strings.cardTypeDescreption [(int)cm.type]) + "\n" + Strings._ (Strings.cardJobDescreption [(int)cm.job]);
+		TypeAndJob.text = Strings._ (Strings.cardTypeDescreption [cm.type]) + "\n" + Strings._ (Strings.cardJobDescreption [cm.job]);
 	}
 
 	private void ClickLocateInfo ()

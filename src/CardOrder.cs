@@ -24,7 +24,7 @@ public class CardOrder {
         List<CardModel> cards = new List<CardModel> ();
         for (int i = 0; i < originCards.Count; i++) {
             CardModel cm = originCards[i];
-            if ((int) cm.camp == country) {
+            if (cm.camp == country) {
                 cards.Add (cm);
             }
         }
@@ -76,7 +76,7 @@ public class CardOrder {
         List<CardModel> cards = new List<CardModel> ();
         for (int i = 0; i < originCards.Count; i++) {
             CardModel cm = originCards[i];
-            if ((int) cm.job == job) {
+            if (cm.job == job) {
                 cards.Add (cm);
             }
         }

@@ -8,7 +8,7 @@ public class ExploreLevelDialogView :  BaseUIView {
 		base.Awake();
 		transform.parent = ObjectManage.GetBaseObject(typeof(GlobalConfigVar.BaseObjName).GetEnumName(GlobalConfigVar.BaseObjName.Panel)).transform;
 		// Z is this view type's configured start depth, negated.
-		transform.localPosition = new Vector3(0,0,(int)dicConfigZStart[configViewType] * -1);
+		transform.localPosition = new Vector3(0,0,dicConfigZStart[configViewType] * -1);
 		transform.localScale = Vector3.one;
 	}
 

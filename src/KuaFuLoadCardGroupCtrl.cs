@@ -113,7 +113,7 @@ public class KuaFuLoadCardGroupCtrl : MonoBehaviour
                 CardModel cm = group.cm[i];
                 if (cm != null)
                 {
-                    GameObject go = Instantiate(CardPrefab) as GameObject;
+                    GameObject go = Instantiate(CardPrefab);
                     Transform trans = go.transform;
                     CardDragBehaviour drag = go.AddComponent<CardDragBehaviour>();
                     drag.needJudgeDragDirection = false;

@@ -34,7 +34,7 @@ public class KuaFuSy_ServerItemCtrl : MonoBehaviour
 	goTrans.parent = anchor;
 	goTrans.localPosition = Vector3.zero;
 	goTrans.localScale = Vector3.one;
-    KuaFuSy_ServerItemCtrl ctrl = go.GetComponent<KuaFuSy_ServerItemCtrl>() as KuaFuSy_ServerItemCtrl;
+    KuaFuSy_ServerItemCtrl ctrl = go.GetComponent<KuaFuSy_ServerItemCtrl>();
     ctrl.Init(data);
     }
     private void Init(KFSerVerItemData data)

@@ -385,7 +385,7 @@ public class KuaFu_SelectCardsCtrl : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(_slideArea);
 		}
-		_slideArea = Instantiate(SlideAreaPrefab) as GameObject;
+		_slideArea = Instantiate(SlideAreaPrefab);
 		_choosedCardsBarScript = _slideArea.GetComponent<SlideCards>();
 		_choosedCardsBarScript.onFinishedCreateOneCard = cb;
 		_slideArea.transform.parent = choosedCardbarAnchor;

@@ -44,7 +44,7 @@ public class LoadCardGrid : MonoBehaviour
             moduleLoadCardGrid = anchor.GetComponent<LoadCardGrid>();
             if (moduleLoadCardGrid == null)
             {
-                moduleLoadCardGrid = anchor.AddComponent<LoadCardGrid>() as LoadCardGrid;
+                moduleLoadCardGrid = anchor.AddComponent<LoadCardGrid>();
             }
             // Clears both the tracked list and the anchor's children so a rebuild never keeps old
             // cards.
@@ -54,7 +54,7 @@ public class LoadCardGrid : MonoBehaviour
             List<LoadCardBase> loadCBList = new List<LoadCardBase>();
             // Row count rounds up, so 7 cards with xCount 3 give 3 rows; the last row only places
             // the remaining card.
-            for (int i = 0; i < Mathf.CeilToInt((float)cms.Count / (float)xCount); i++)
+            for (int i = 0; i < Mathf.CeilToInt(cms.Count / (float)xCount); i++)
             {
                 for (int j = 0; j < xCount; j++)
                 {
@@ -94,7 +94,7 @@ public class LoadCardGrid : MonoBehaviour
                 x = xCount;
             }
 
-            int y = Mathf.CeilToInt((float)cms.Count / (float)xCount);
+            int y = Mathf.CeilToInt(cms.Count / (float)xCount);
 
             // With border.x 100, 3 columns and interX 120, width is 340 and cards move left by
             // 170.
@@ -226,12 +226,12 @@ public class LoadCardGrid : MonoBehaviour
         LoadCardGrid moduleLoadCardGrid = anchor.GetComponent<LoadCardGrid>();
         if (moduleLoadCardGrid == null)
         {
-            moduleLoadCardGrid = anchor.AddComponent<LoadCardGrid>() as LoadCardGrid;
+            moduleLoadCardGrid = anchor.AddComponent<LoadCardGrid>();
         }
         Common.ClearAllOldContents(anchor.transform);
 
         List<LoadCardBase> loadCBList = new List<LoadCardBase>();
-        for (int i = 0; i < Mathf.CeilToInt((float)showCMs.Count / (float)xCount); i++)
+        for (int i = 0; i < Mathf.CeilToInt(showCMs.Count / (float)xCount); i++)
         {
             for (int j = 0; j < xCount; j++)
             {

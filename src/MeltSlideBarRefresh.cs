@@ -151,7 +151,7 @@ public class MeltSlideBarRefresh : MonoBehaviour {
 			Destroy(_slideArea);		
 		}
 
-		_slideArea = Instantiate(SlideAreaPrefab) as GameObject;
+		_slideArea = Instantiate(SlideAreaPrefab);
 		_meltBarScript = _slideArea.GetComponent<SlideCards>();
 		_meltBarScript.onFinishedCreateOneCard = cb;
 		_slideArea.transform.parent = ObjectManage.GetMarkObject("MeltSlideContaner").transform;

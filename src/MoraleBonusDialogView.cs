@@ -11,7 +11,7 @@ public class MoraleBonusDialogView : BaseUIView
 		base.transform.parent = ObjectManage.GetBaseObject("Panel").transform;
 		// Parent is set first so this z offset, the negated configured start for this view type,
 		// is relative to Panel.
-		base.transform.localPosition = new Vector3(0f, 0f, (float)(-1 * BaseUIView.dicConfigZStart[this.configViewType]));
+		base.transform.localPosition = new Vector3(0f, 0f, -1 * BaseUIView.dicConfigZStart[this.configViewType]);
 		base.transform.localScale = Vector3.one;
 	}
 	private void Start()

@@ -501,7 +501,7 @@ public class TextureLoader : MonoBehaviour
 	}
     public void safeCallBack(GameObject go, OnLoadFinished cb, StTxtLoaded st)
    {
-       Common.SafeCall((Common.SafeFunc)delegate {
+       Common.SafeCall(delegate {
            setTexture(go, st);
            if (cb != null)
            {
@@ -537,7 +537,7 @@ public class TextureLoader : MonoBehaviour
 			return 0;
 		
 		// Rounds up to the next power of two. For example 300 becomes 512 and 512 stays 512.
-		return (int)Mathf.Pow(2.0f, Mathf.CeilToInt(Mathf.Log((float)pixel, 2.0f)));
+		return (int)Mathf.Pow(2.0f, Mathf.CeilToInt(Mathf.Log(pixel, 2.0f)));
 	}
 
 	private float caculateSize(Texture txt)
@@ -655,7 +655,7 @@ public class TextureLoader : MonoBehaviour
 		Debug.Log("所有纹理id：" + Json.Serialize(ids));
 		// With an odd count the smaller half is freed. For example 5 candidates free the 2 oldest,
 		// and 1 candidate frees nothing.
-		ids = ids.GetRange(0, (int)(ids.Count / 2));//释放id栈里面的2分之一
+		ids = ids.GetRange(0, ids.Count / 2);//释放id栈里面的2分之一
 		Debug.Log("清理id：" + Json.Serialize(ids));
 		RemoveFromBufferByIds(ids);
 	}

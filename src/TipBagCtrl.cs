@@ -121,15 +121,15 @@ public class TipBagCtrl : MonoBehaviour
             // still update.
             if (_groupType == GroupModelType.ShiLi)
             {
-                ShiLiCardSystem.inst.ModifiedJinnang(_group, (int)bagEnumInt, data.id);
+                ShiLiCardSystem.inst.ModifiedJinnang(_group, bagEnumInt, data.id);
             }
             else if (_groupType == GroupModelType.Nomal)
             {
-                CardSystem.GetInstance().ModifiedJinnang((int)bagEnumInt, data.id);
+                CardSystem.GetInstance().ModifiedJinnang(bagEnumInt, data.id);
             }
             else if (_groupType == GroupModelType.KuaFu)
             {
-                KuaFuCardSystem.inst.ModifiedJinnang(_group, (int)bagEnumInt, data.id);
+                KuaFuCardSystem.inst.ModifiedJinnang(_group, bagEnumInt, data.id);
                 Debug.LogError("跨服相关：TOCHECK");
             }
             // An empty card seat still takes the kit id but raises no AI change.

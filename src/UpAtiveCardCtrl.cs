@@ -555,7 +555,7 @@ public class UpAtiveCardCtrl : MonoBehaviour {
 		sendData.Add("is_to_max", isToMax ? 1 : 0);
 		sendData.Add("develop_type", 1);
 		sendData.Add("zhujiang_id", 0);
-        DataHelper.GetInstance().SendDataAsync((ushort)3, (ushort)313, sendData, false,
+        DataHelper.GetInstance().SendDataAsync(3, 313, sendData, false,
             OnUpAtiveCardSuccess, null);
     }
 

@@ -80,7 +80,7 @@ public class VipDialogCtrl : BaseUICtrl
         yield return 0;
         int num = int.Parse(ConfigSystem.GetInstance().GetParamByKey("vipCount"));
         for (int i = 1; i <= num; ++i) {
-            GameObject go = Instantiate(vipBtn) as GameObject;
+            GameObject go = Instantiate(vipBtn);
             Transform goTrans = go.transform;
             // Names are zero-padded to four digits, so level 7 becomes "0007". Name order then
             // matches level order up to 9999.
@@ -171,8 +171,8 @@ public class VipDialogCtrl : BaseUICtrl
         // Set before the request and cleared in its callback.
         NetLoading.needShowAwardsDialog = true;
         DataHelper.GetInstance().SendDataAsync(
-        (ushort)5,
-        (ushort)591,
+        5,
+        591,
         _params,false,
         delegate(ushort m,ushort n,Dictionary<string, object> rst) {
             NetLoading.needShowAwardsDialog = false;

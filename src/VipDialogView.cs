@@ -129,7 +129,7 @@ public class VipDialogView : BaseUIView
         if(cha_yuanbao<=0){
             slidebar.sliderValue = 1f;
         }else {
-            slidebar.sliderValue = (float)add / (float)cha_yuanbao;
+            slidebar.sliderValue = add / (float)cha_yuanbao;
         }
     }
     

@@ -366,7 +366,7 @@ namespace BattleLogic{
             case 83:
             {
                 int recoverHp=(int)((_targetModel.MaxHealthPoint-_targetModel.HealthPoint)*_affectValue);
-                _targetCtrl.OnRecoverInput((int)recoverHp,true,false);
+                _targetCtrl.OnRecoverInput(recoverHp,true,false);
                 break;
             }
 
@@ -374,7 +374,7 @@ namespace BattleLogic{
             case 145:
             {
                 int recoverHp=(int)(_targetModel.MaxHealthPoint*_affectValue);
-                _targetCtrl.OnRecoverInput((int)recoverHp,true,false);
+                _targetCtrl.OnRecoverInput(recoverHp,true,false);
                 break;
             }
 
@@ -382,7 +382,7 @@ namespace BattleLogic{
             case 84:
             {
                 int recoverHp=(int)(_targetModel.Intelligence*_affectValue);
-                _targetCtrl.OnRecoverInput((int)recoverHp,true,false);
+                _targetCtrl.OnRecoverInput(recoverHp,true,false);
                 break;
             }
 
@@ -513,7 +513,7 @@ namespace BattleLogic{
             {
                 // The ratio is computed in floating point. For example, HP 150 of 1000 gives 0.15,
                 // which kills when the value is 0.2.
-                float hpRation=(float)_targetModel.HealthPoint/(float)_targetModel.MaxHealthPoint;
+                float hpRation=_targetModel.HealthPoint/(float)_targetModel.MaxHealthPoint;
                 if(hpRation<_affectValue)
                 {
                     _targetCtrl.InstantKilled(_caster,false);

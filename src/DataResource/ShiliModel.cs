@@ -106,7 +106,7 @@ public class CardGroupModel
             // Lead slots are filled before DeserializeFujiang runs, because that method finds
             // leads through GetCardByPcid on cm.
             groupModel.cm[i] = CardSystem.GetInstance().GetOwnCardByPCId(pcid);
-            groupModel.pos[i] = new Vector2((float)xpos, (float)ypos);
+            groupModel.pos[i] = new Vector2(xpos, ypos);
         }
         groupModel.name = dataGroup[index++].ToString();
         string fightpoint = dataGroup[index++].ToString();
@@ -219,7 +219,7 @@ public class CardGroupModel
             Vector2 pos1 = Vector2.zero;
             if (card != null)
             {
-                pos1 = new Vector2((float)xpos, (float)ypos);
+                pos1 = new Vector2(xpos, ypos);
             }
             gModel.cm[i] = card;
             gModel.pos[i] = pos1;
@@ -854,7 +854,7 @@ public class CardGroupModel
                 {
                     if (cms[i] != null)
                     {
-                        if ((int)cms[i].camp != countryNeed)
+                        if (cms[i].camp != countryNeed)
                         {
                             flag = false;
                             break;
@@ -1143,7 +1143,7 @@ public class ShiliGroupModel
                 {
                     if (cms[i] != null)
                     {
-                        if ((int)cms[i].camp == countryNeed)
+                        if (cms[i].camp == countryNeed)
                         {
                             count++;
                         }
