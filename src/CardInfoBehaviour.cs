@@ -171,10 +171,10 @@ public class CardInfoBehaviour : MonoBehaviour
 
 	private void Start ()
 	{
-		int num = 0;
-		while (num < Titlelabels.Length) {
-			Titlelabels [num].text = Strings._ (Strings.CardInfolabel [num]);
-			num++;
+		int i = 0;
+		while (i < Titlelabels.Length) {
+			Titlelabels [i].text = Strings._ (Strings.CardInfolabel [i]);
+			i++;
 		}
 		clickLabel.text = Strings._ (Strings.CardInfo_Detial);
 		rpAddDepth = Common.GetMaxDepthOfChilds (BtnUp);
@@ -188,14 +188,14 @@ public class CardInfoBehaviour : MonoBehaviour
 		CardModel cm = _infoCardScript.cm;
 		// The material card named by "card_id_material" never shows the tab bar; int.Parse throws
 		// if the config value is missing or not a number.
-		int init = int.Parse (ConfigSystem.GetInstance ().GetParamByKey ("card_id_material"));
-		if (cm.cardId == init) {
+		int materialCardId = int.Parse (ConfigSystem.GetInstance ().GetParamByKey ("card_id_material"));
+		if (cm.cardId == materialCardId) {
 			ShowBarBtns (false);
 		} else if (_isActiveBtns) {
 			ShowBarBtns (true);
 		}
-		GameObject markObject = ObjectManage.GetMarkObject ("develop_card");
-		if (markObject != null && markObject.GetComponent<LoadCardBase> ().cm == cm) {
+		GameObject developMark = ObjectManage.GetMarkObject ("develop_card");
+		if (developMark != null && developMark.GetComponent<LoadCardBase> ().cm == cm) {
 			// A card currently marked for an enhancement option gets that option's button
 			// background recoloured.
 			if ((bool)BtnUp && CardEnhanceOptionBehavior.optionTag_copyForMark == OptionTag.Develop) {
@@ -206,14 +206,14 @@ public class CardInfoBehaviour : MonoBehaviour
 				BtnUpAtive.transform.FindChild ("Background").GetComponent<UISprite> ().color = new Color (0f, 0f, 0f, 255f);
 			}
 		}
-		GameObject markObject2 = ObjectManage.GetMarkObject ("rebirth_card1");
-		if (markObject2 != null && markObject2.GetComponent<LoadCardBase> ().cm == cm && (bool)BtnRebirth) {
+		GameObject rebirthMark = ObjectManage.GetMarkObject ("rebirth_card1");
+		if (rebirthMark != null && rebirthMark.GetComponent<LoadCardBase> ().cm == cm && (bool)BtnRebirth) {
 			BtnRebirth.transform.FindChild ("Background").GetComponent<UISprite> ().color = new Color (0f, 0f, 0f, 255f);
 		}
 		int lv = RoleData.Own ().Lv;
 		// The tutorial step runs only at the exact level each feature opens; a missing button ends
 		// the guide instead of leaving it hanging.
-		if (lv == LevelOpenSystem.openLv (10)) {
+		if (lv == LevelOpenSystem.openLv (BattleUILogicType.JingDuAdd)) {
 			if (BtnUp != null) {
 				StoryGuideDialogCtrl.JudgeAndShowNext (3, 1, BtnUp, null, false);
 			} else {
@@ -225,7 +225,7 @@ public class CardInfoBehaviour : MonoBehaviour
 			} else {
 				StoryGuideDialogCtrl.JudgeAndInterruptGuide ();
 			}
-		} else if (lv == LevelOpenSystem.openLv (12)) {
+		} else if (lv == LevelOpenSystem.openLv (BattleUILogicType.SkillAdd)) {
 			if (BtnUpAtive != null) {
 				StoryGuideDialogCtrl.JudgeAndShowNext (5, 1, BtnUpAtive, null, false);
 			} else {
@@ -256,9 +256,9 @@ public class CardInfoBehaviour : MonoBehaviour
 			return;
 		}
 		CardGroupModel editGroup = CardHelper.GetEditGroup (_groupType);
-		bool flag = false;
+		bool isYuanjunView = false;
 		if (_groupType == GroupModelType.ShiLi) {
-			flag = ShiLiCardGroupEditCtrl.inst.isYuanjunView;
+			isYuanjunView = ShiLiCardGroupEditCtrl.inst.isYuanjunView;
 		}
 		foreach (CardModel card in editGroup.cm) {
 			// Only the entry with the same pcId as the shown card is evaluated, so a card absent
@@ -269,9 +269,9 @@ public class CardInfoBehaviour : MonoBehaviour
 			int lv = RoleData.Own ().Lv;
 			// In the reinforcement view the develop, skill and army points are not refreshed, only
 			// the assistant point.
-			if (!flag) {
-				bool flag2 = CardSystem.IsCardCanBeDevelop (_currCard, lv, LevelOpenSystem.openLv (10));
-				if (flag2) {
+			if (!isYuanjunView) {
+				bool canDevelop = CardSystem.IsCardCanBeDevelop (_currCard, lv, LevelOpenSystem.openLv (BattleUILogicType.JingDuAdd));
+				if (canDevelop) {
 					// Each point is shown when its condition holds and destroyed when it no longer
 					// does, so this method can be called again after changes.
 					_rpDevelop = RedPointDialogCtrl.Show (rpDevelop, 0, rpAddDepth);
@@ -279,8 +279,8 @@ public class CardInfoBehaviour : MonoBehaviour
 					_rpDevelop.DestoryGo ();
 					_rpDevelop = null;
 				}
-				bool flag3 = CardSystem.IsCardCanBeUpSKill (_currCard, lv, LevelOpenSystem.openLv (12));
-				if (flag3) {
+				bool canUpSkill = CardSystem.IsCardCanBeUpSKill (_currCard, lv, LevelOpenSystem.openLv (BattleUILogicType.SkillAdd));
+				if (canUpSkill) {
 					_rpUpSkill = RedPointDialogCtrl.Show (rpUpSkill, 0, rpAddDepth);
 				} else if (_rpUpSkill != null) {
 					_rpUpSkill.DestoryGo ();
@@ -288,20 +288,19 @@ public class CardInfoBehaviour : MonoBehaviour
 				}
 				// The army point shows while the card's army grade is below the maximum for its
 				// kind.
-				bool flag4 = CardSystem.GetArmyGradeByKindSmall (_currCard.card_kind_small) < CardSystem.GetMaxArmyGrade (_currCard.GetKindBig ());
-				if (flag4) {
+				bool canRaiseArmy = CardSystem.GetArmyGradeByKindSmall (_currCard.card_kind_small) < CardSystem.GetMaxArmyGrade (_currCard.GetKindBig ());
+				if (canRaiseArmy) {
 					_rpArmy = RedPointDialogCtrl.Show (rpArmy, 0, rpAddDepth);
 				} else if (_rpArmy != null) {
 					_rpArmy.DestoryGo ();
 					_rpArmy = null;
 				}
 			}
-			int id = int.Parse (ConfigSystem.GetInstance ().GetParamByKey ("assistant1"));
-			int id2 = int.Parse (ConfigSystem.GetInstance ().GetParamByKey ("assistant2"));
-			int id3 = int.Parse (ConfigSystem.GetInstance ().GetParamByKey ("assistant3"));
-			bool flag5 = false;
-			flag5 = CardHelper.IsCardCanAddFujiang (editGroup, _currCard, id, id2, id3, lv);
-			if (flag5) {
+			int fujiangOneLv = int.Parse (ConfigSystem.GetInstance ().GetParamByKey ("assistant1"));
+			int fujiangTwoLv = int.Parse (ConfigSystem.GetInstance ().GetParamByKey ("assistant2"));
+			int fujiangThreeLv = int.Parse (ConfigSystem.GetInstance ().GetParamByKey ("assistant3"));
+			bool canAddFujiang = CardHelper.IsCardCanAddFujiang (editGroup, _currCard, fujiangOneLv, fujiangTwoLv, fujiangThreeLv, lv);
+			if (canAddFujiang) {
 				_rpFujiang = RedPointDialogCtrl.Show (rpFujiang, 0, rpAddDepth);
 			} else if (_rpFujiang != null) {
 				_rpFujiang.DestoryGo ();
@@ -636,7 +635,7 @@ public class CardInfoBehaviour : MonoBehaviour
 	{
 		frameCtrl.OnClickClose ();
 		// Closing at the develop opening level advances the tutorial to the return button.
-		if (RoleData.Own ().Lv == LevelOpenSystem.openLv (10) && HeadFrameBehaviour.GetInstance ().goReturn != null) {
+		if (RoleData.Own ().Lv == LevelOpenSystem.openLv (BattleUILogicType.JingDuAdd) && HeadFrameBehaviour.GetInstance ().goReturn != null) {
 			StoryGuideDialogCtrl.JudgeAndShowNextWithSide (3, 6, HeadFrameBehaviour.GetInstance ().goReturn, UIAnchor.Side.BottomRight, null, false);
 		}
 	}

@@ -118,24 +118,24 @@ public class ClickCardBehaviour : Controller
 		if (existInstance != null && existInstance.CurData.isDrag) {
 			return;
 		}
-		int num = int.Parse (ConfigSystem.GetInstance ().GetParamByKey ("card_id_material"));
+		int materialCardId = int.Parse (ConfigSystem.GetInstance ().GetParamByKey ("card_id_material"));
 		rootPanel = ObjectManage.GetBaseObject ("Panel");
-		LoadCardBase component = base.transform.GetComponent<LoadCardBase> ();
-		if (component != null && component.cm != null) {
-			CardModel cm = component.cm;
+		LoadCardBase baseScript = base.transform.GetComponent<LoadCardBase> ();
+		if (baseScript != null && baseScript.cm != null) {
+			CardModel cm = baseScript.cm;
 			// The material card from "card_id_material" never opens a detail dialog.
-			if (cm.cardId == num) {
+			if (cm.cardId == materialCardId) {
 				Debug.Log ("此卡是凤凰令， 不能点击~~");
 				return;
 			}
-			if (component.group != null) {
+			if (baseScript.group != null) {
 				// Cards from another player's group wait for that player's cards to load before
 				// showing.
-				OtherPlayerHelper.JudgeRequestOtherPlayerCardsByRole (component.group.role, delegate {
-					startShow (component);
+				OtherPlayerHelper.JudgeRequestOtherPlayerCardsByRole (baseScript.group.role, delegate {
+					startShow (baseScript);
 				});
 			} else {
-				startShow (component);
+				startShow (baseScript);
 			}
 		} else {
 			Debug.LogError ("err! baseScript == null!");

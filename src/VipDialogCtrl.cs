@@ -78,8 +78,8 @@ public class VipDialogCtrl : BaseUICtrl
     IEnumerator CreateVipBtn() {
         // Waits one frame before reading the config and building the buttons.
         yield return 0;
-        int num = int.Parse(ConfigSystem.GetInstance().GetParamByKey("vipCount"));
-        for (int i = 1; i <= num; ++i) {
+        int vipCount = int.Parse(ConfigSystem.GetInstance().GetParamByKey("vipCount"));
+        for (int i = 1; i <= vipCount; ++i) {
             GameObject go = Instantiate(vipBtn);
             Transform goTrans = go.transform;
             // Names are zero-padded to four digits, so level 7 becomes "0007". Name order then

@@ -843,10 +843,10 @@ public class CardGroupModel
             List<object> datas = pair.Value as List<object>;
             int type = int.Parse(datas[3].ToString());
             string param = datas[4].ToString();
-            // flag starts true and each rule can only clear it. With isIgnoreCardsCount set, empty
+            // qualifies starts true; each rule can only clear it. With isIgnoreCardsCount set, empty
             // slots are skipped, so a team of three matching cards still qualifies. Without it,
             // any empty slot rules the bonus out. An unknown type never qualifies.
-            bool flag = true;
+            bool qualifies = true;
             if (type == 1)
             {
                 int countryNeed = int.Parse(param);
@@ -856,7 +856,7 @@ public class CardGroupModel
                     {
                         if (cms[i].camp != countryNeed)
                         {
-                            flag = false;
+                            qualifies = false;
                             break;
                         }
                     }
@@ -864,7 +864,7 @@ public class CardGroupModel
                     {
                         if (!isIgnoreCardsCount)
                         {
-                            flag = false;
+                            qualifies = false;
                             break;
                         }
                         continue;
@@ -880,7 +880,7 @@ public class CardGroupModel
                     {
                         if ((int)cms[i].GetKindBig() != categoryNeed)
                         {
-                            flag = false;
+                            qualifies = false;
                             break;
                         }
                     }
@@ -888,7 +888,7 @@ public class CardGroupModel
                     {
                         if (!isIgnoreCardsCount)
                         {
-                            flag = false;
+                            qualifies = false;
                             break;
                         }
                         continue;
@@ -919,7 +919,7 @@ public class CardGroupModel
                     {
                         if (!isIgnoreCardsCount)
                         {
-                            flag = false;
+                            qualifies = false;
                             break;
                         }
                         continue;
@@ -929,7 +929,7 @@ public class CardGroupModel
                 // is filled.
                 if (needIds.Count > 0)
                 {
-                    flag = false;
+                    qualifies = false;
                 }
             }
             else if (type == 4)
@@ -940,7 +940,7 @@ public class CardGroupModel
                     {
                         if (cms[i].sex != CardSex.Woman)
                         {
-                            flag = false;
+                            qualifies = false;
                             break;
                         }
                     }
@@ -948,7 +948,7 @@ public class CardGroupModel
                     {
                         if (!isIgnoreCardsCount)
                         {
-                            flag = false;
+                            qualifies = false;
                             break;
                         }
                         continue;
@@ -957,9 +957,9 @@ public class CardGroupModel
             }
             else
             {
-                flag = false;
+                qualifies = false;
             }
-            if (flag)
+            if (qualifies)
             {
                 string actionIconName = datas[0].ToString();
                 string teamDescription = datas[1].ToString();
