@@ -108,9 +108,9 @@ public class AwardDescCtrl : MonoBehaviour {
 				progress.text = Strings._(Strings.CurrOwn,true) + "(#/@)".Replace("#",currAndNeedNum[0]).Replace("@",currAndNeedNum[1]);
 			});
 		}else if(award.type != AwardType.Card){
-			// Types below 14 are read through the old resource lookup and the rest through
+			// Types below ArmyPoint are read through the old resource lookup and the rest through
 			// GetResource.
-			if((int)(award.type) < 14){
+			if(award.type < AwardType.ArmyPoint){
 				progress.text = Strings._(Strings.CurrOwn,true) + "(" + RoleData.Own().GetOldReourcesByType(award.type,award.id).ToString() + ")";
 			}else{
 				progress.text = Strings._(Strings.CurrOwn,true) + "(" + RoleData.Own().GetResource(award.type,award.id).ToString() + ")";

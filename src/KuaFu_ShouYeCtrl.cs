@@ -171,39 +171,39 @@ public class KuaFu_ShouYeCtrl : MonoBehaviour
 
 		// Even stages check a progress step; odd stages show the waiting symbol after a step, for
 		// example stage 5 puts it at position 2.
-		switch(stage)
+		switch((KFProGress)stage)
 		{
-		case 0:
+		case KFProGress.BaoMing:
 			SetProgress(0, -1);
 			break;
-		case 1:
+		case KFProGress.WaitingStageFirst:
 			SetProgress(6, 0);
 			break;
-		case 2:
+		case KFProGress.StageFirst:
 			SetProgress(1, -1);
 			break;
-		case 3:
+		case KFProGress.WaitingStageSecond:
 			SetProgress(6, 1);
 			break;
-		case 4:
+		case KFProGress.StageSecond:
 			SetProgress(2, -1);
 			break;
-		case 5:
+		case KFProGress.WaitingStageThird:
 			SetProgress(6, 2);
 			break;
-		case 6:
+		case KFProGress.StageThird:
 			SetProgress(3, -1);
 			break;
-		case 7:
+		case KFProGress.WaitingStageFour:
 			SetProgress(6, 3);
 			break;
-		case 8:
+		case KFProGress.StageFour:
 			SetProgress(4, -1);
 			break;
-		case 9:
+		case KFProGress.WaitingJueSai:
 			SetProgress(6, 4);
 			break;
-		case 10:
+		case KFProGress.JueSai:
 			SetProgress(5, -1);
 			break;
 		}

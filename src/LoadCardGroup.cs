@@ -47,7 +47,7 @@ public class LoadCardGroup : MonoBehaviour
 	public void RefreshRedPoint(int slotIndex, bool showSlotRp, CardModel cm)
 	{
 		int lv = RoleData.Own().Lv;
-		bool show = showSlotRp || (cm != null && (CardSystem.IsCardCanBeDevelop(cm, lv, LevelOpenSystem.openLv(10)) || CardSystem.IsCardCanBeUpSKill(cm, lv, LevelOpenSystem.openLv(12))));
+		bool show = showSlotRp || (cm != null && (CardSystem.IsCardCanBeDevelop(cm, lv, LevelOpenSystem.openLv(BattleUILogicType.JingDuAdd)) || CardSystem.IsCardCanBeUpSKill(cm, lv, LevelOpenSystem.openLv(BattleUILogicType.SkillAdd))));
 		if (show && _rps[slotIndex] == null)
 		{
 			_rps[slotIndex] = RedPointDialogCtrl.Show(rpSlots[slotIndex], 0, 30);

@@ -103,7 +103,7 @@ public class UpAtiveCardCtrl : MonoBehaviour {
         int currLv = myInfo.Lv;
         // The guide step only runs when the player's level equals the unlock level, so it fires
         // once rather than on every later visit.
-        if (currLv == LevelOpenSystem.openLv(12))
+        if (currLv == LevelOpenSystem.openLv(BattleUILogicType.SkillAdd))
         {
             if (btnUpToMax != null)
             {

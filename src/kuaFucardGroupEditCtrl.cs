@@ -348,11 +348,11 @@ public class KuaFucardGroupEditCtrl : MonoBehaviour
 								continue;
 						}
 						//武将升级
-						if (CardSystem.IsCardCanBeDevelop(cm, RoleData.Own().Lv, LevelOpenSystem.openLv(10))){
+						if (CardSystem.IsCardCanBeDevelop(cm, RoleData.Own().Lv, LevelOpenSystem.openLv(BattleUILogicType.JingDuAdd))){
 								return true;
 						}
 						//武将可以开启特技了
-						if (CardSystem.IsCardCanBeUpSKill(cm, RoleData.Own().Lv, LevelOpenSystem.openLv(12))){
+						if (CardSystem.IsCardCanBeUpSKill(cm, RoleData.Own().Lv, LevelOpenSystem.openLv(BattleUILogicType.SkillAdd))){
 								return true;
 						}
 						//武将军衔未达到上限
