@@ -198,16 +198,16 @@ public class CardInfoBehaviour : MonoBehaviour
 		if (developMark != null && developMark.GetComponent<LoadCardBase> ().cm == cm) {
 			// A card currently marked for an enhancement option gets that option's button
 			// background recoloured.
-			if ((bool)BtnUp && CardEnhanceOptionBehavior.optionTag_copyForMark == OptionTag.Develop) {
+			if (BtnUp && CardEnhanceOptionBehavior.optionTag_copyForMark == OptionTag.Develop) {
 				BtnUp.transform.FindChild ("Background").GetComponent<UISprite> ().color = new Color (0f, 0f, 0f, 255f);
-			} else if ((bool)BtnUpSkill && CardEnhanceOptionBehavior.optionTag_copyForMark == OptionTag.UpSkill) {
+			} else if (BtnUpSkill && CardEnhanceOptionBehavior.optionTag_copyForMark == OptionTag.UpSkill) {
 				BtnUpSkill.transform.FindChild ("Background").GetComponent<UISprite> ().color = new Color (0f, 0f, 0f, 255f);
-			} else if ((bool)BtnUpAtive && CardEnhanceOptionBehavior.optionTag_copyForMark == OptionTag.UpAtive) {
+			} else if (BtnUpAtive && CardEnhanceOptionBehavior.optionTag_copyForMark == OptionTag.UpAtive) {
 				BtnUpAtive.transform.FindChild ("Background").GetComponent<UISprite> ().color = new Color (0f, 0f, 0f, 255f);
 			}
 		}
 		GameObject rebirthMark = ObjectManage.GetMarkObject ("rebirth_card1");
-		if (rebirthMark != null && rebirthMark.GetComponent<LoadCardBase> ().cm == cm && (bool)BtnRebirth) {
+		if (rebirthMark != null && rebirthMark.GetComponent<LoadCardBase> ().cm == cm && BtnRebirth) {
 			BtnRebirth.transform.FindChild ("Background").GetComponent<UISprite> ().color = new Color (0f, 0f, 0f, 255f);
 		}
 		int lv = RoleData.Own ().Lv;
@@ -498,7 +498,7 @@ public class CardInfoBehaviour : MonoBehaviour
 		}
 		// The card that was tapped may already be destroyed, so it is reloaded only if still
 		// alive.
-		if ((bool)_orignalCardScript) {
+		if (_orignalCardScript) {
 			_orignalCardScript.ReLoad (_group);
 		}
 		_infoCardScript.ReLoad (_group);
